@@ -20,7 +20,6 @@ using JaldaRa.Meta.Service;
 using JaldaRa.Meta.Logic;
 using JaldaRa.Model;
 using GalreRa.l12n;
-using JaldaRa.Meta.Service.Database;
 using GalreRa.Service;
 using GalreRa.Model.KkApi;
 

@@ -19,7 +19,6 @@ using Jaldara.Fragments;
 using JaldaRa.Meta.Service;
 using JaldaRa.Meta.Logic;
 using JaldaRa.Model;
-using JaldaRa.Meta.Model.Database;
 using GalreRa.Logic;
 using GalreRa.l12n;
 using GalreRa.Service;

@@ -3,7 +3,6 @@ using System.Linq;
 using Android.App;
 using Android.Views;
 using Android.Widget;
-using Jaldara.Holder;
 
 namespace Jaldara.Adapter
 {

@@ -152,7 +152,7 @@ namespace Jaldara.Fragments
             // current language strings.
             if (detailItem.Headline.Equals(Strings.Get("event_data")))
             {
-                var detailIntent = new Android.Content.Intent(Activity, typeof(EventDetailFragment));
+                var detailIntent = new Android.Content.Intent(Activity, typeof(EventDetailActivity));
                 detailIntent.PutExtra("event_id", SimpleCultureManager.CurrentBooking.EventId);
                 StartActivity(detailIntent);
             }

@@ -7,7 +7,7 @@ using Android.Views;
 using Android.Widget;
 using JaldaRa.Fragments;
 using JaldaRa.Model;
-using R = Jaldara.R;
+using R = Jaldara.Resource;
 
 namespace Jaldara.Fragments
 {

@@ -23,7 +23,7 @@ using Jaldara;
 using App = Android.App.Application;
 using Application = Android.App.Application;
 using Event = GalreRa.Model.KkApi.Event;
-using R = Jaldara.R;
+using R = Jaldara.Resource;
 
 namespace Jaldara.Fragments
 {

@@ -116,6 +116,7 @@ namespace JaldaRa.Meta.Service
         public static void RestoreSettings()
         {
             CurrentDate = DateTime.Today;
+            CurrentColorScheme = UserSettings.GetInt("color_scheme", 0);
         }
 
         public static void ChangeCurrentCalendarFromId(string calendarId)

@@ -1,0 +1,4 @@
+namespace GalreRa.Service
+{
+    public delegate void ProgressEventHandler(object sender, ProgressEventHandlerArgs e);
+}
