@@ -205,17 +205,17 @@ namespace CalendarComponent.Droid
 		}
 
 		/// <summary>
-		/// MonthChanged fires before the adapter moves, so handlers still see the old month through
+		/// MonthChanged fires once the grid shows the new month, so handlers see it through
 		/// GetCurrentDate.
 		/// </summary>
 		public void DoAnimatedPrevSwipe()
 		{
+			this.gridAdapter.LoadPrevMonth();
+			this.UpdatePrevCalendar ();
 			if (this.MonthChanged != null) 
 			{
 				this.MonthChanged(this,new EventArgs());
 			}
-			this.gridAdapter.LoadPrevMonth();
-			this.UpdatePrevCalendar ();
 		}
 
 		/// <summary>
@@ -250,13 +250,12 @@ namespace CalendarComponent.Droid
 
 		public void DoAnimatedNextSwipe()
 		{
+			this.gridAdapter.LoadNextMonth ();
+			this.UpdateNextCalendar ();
 			if (this.MonthChanged != null) 
 			{
 				this.MonthChanged(this,new EventArgs());
 			}
-
-			this.gridAdapter.LoadNextMonth ();
-			this.UpdateNextCalendar ();
 		}
 
 		private void UpdateNextCalendar()
