@@ -488,6 +488,39 @@ namespace Jaldara
 			// aapt resource value: 0x7f020036
 			public const int ic_action_web_site_white = 2130837558;
 			
+			// aapt resource value: 0x7f02004f
+			public const int ic_bricks_grey_48dp = 2130837583;
+			
+			// aapt resource value: 0x7f020050
+			public const int ic_chair_grey600_48dp = 2130837584;
+			
+			// aapt resource value: 0x7f020051
+			public const int ic_check_grey600_48dp = 2130837585;
+			
+			// aapt resource value: 0x7f020052
+			public const int ic_contact = 2130837586;
+			
+			// aapt resource value: 0x7f020053
+			public const int ic_detail_section_header_event = 2130837587;
+			
+			// aapt resource value: 0x7f020054
+			public const int ic_email_gray600_48dp = 2130837588;
+			
+			// aapt resource value: 0x7f020055
+			public const int ic_home_grey600_48dp = 2130837589;
+			
+			// aapt resource value: 0x7f020056
+			public const int ic_mobile_grey600_48dp = 2130837590;
+			
+			// aapt resource value: 0x7f020057
+			public const int ic_phone_grey600_48dp = 2130837591;
+			
+			// aapt resource value: 0x7f020058
+			public const int ic_profile_grey600_48dp = 2130837592;
+			
+			// aapt resource value: 0x7f020059
+			public const int ic_tag_grey600_48dp = 2130837593;
+			
 			// aapt resource value: 0x7f020037
 			public const int Icon = 2130837559;
 			
@@ -503,8 +536,23 @@ namespace Jaldara
 			// aapt resource value: 0x7f02003b
 			public const int IconNoteOrange = 2130837563;
 			
+			// aapt resource value: 0x7f02005a
+			public const int img_green_arrow_eventdetail = 2130837594;
+			
+			// aapt resource value: 0x7f02005b
+			public const int kk_white = 2130837595;
+			
 			// aapt resource value: 0x7f02003c
 			public const int layoutFrame = 2130837564;
+			
+			// aapt resource value: 0x7f02005c
+			public const int list_item_background = 2130837596;
+			
+			// aapt resource value: 0x7f02005d
+			public const int list_item_background_noindicator = 2130837597;
+			
+			// aapt resource value: 0x7f02005e
+			public const int list_item_icon_background_depth = 2130837598;
 			
 			// aapt resource value: 0x7f02003d
 			public const int ListGridSelector = 2130837565;
@@ -517,6 +565,9 @@ namespace Jaldara
 			
 			// aapt resource value: 0x7f020040
 			public const int listview_selector_transparent = 2130837568;
+			
+			// aapt resource value: 0x7f02005f
+			public const int loading_background = 2130837599;
 			
 			// aapt resource value: 0x7f020041
 			public const int login_button_orange_selector = 2130837569;
@@ -532,6 +583,9 @@ namespace Jaldara
 			
 			// aapt resource value: 0x7f020045
 			public const int rounded_gray_background_no_padding = 2130837573;
+			
+			// aapt resource value: 0x7f020060
+			public const int Row_with_Arrow = 2130837600;
 			
 			// aapt resource value: 0x7f020046
 			public const int rx_kutltuklick_background = 2130837574;
@@ -598,6 +652,12 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a004b
 			public const int action_website = 2131361867;
 			
+			// aapt resource value: 0x7f0a004e
+			public const int actionbar_open_add = 2131361870;
+			
+			// aapt resource value: 0x7f0a004f
+			public const int actionbar_open_search = 2131361871;
+			
 			// aapt resource value: 0x7f0a0000
 			public const int allocationListView = 2131361792;
 			
@@ -613,6 +673,12 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a000f
 			public const int booking_details_viewPager = 2131361807;
 			
+			// aapt resource value: 0x7f0a0050
+			public const int booking_progressBar = 2131361872;
+			
+			// aapt resource value: 0x7f0a0051
+			public const int btn_date = 2131361873;
+			
 			// aapt resource value: 0x7f0a0038
 			public const int btn_date_picker = 2131361848;
 			
@@ -622,14 +688,47 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a0018
 			public const int calendar_container = 2131361816;
 			
+			// aapt resource value: 0x7f0a0052
+			public const int cb_savedLogin = 2131361874;
+			
 			// aapt resource value: 0x7f0a001f
 			public const int contactListView = 2131361823;
 			
 			// aapt resource value: 0x7f0a001e
 			public const int contactProgressBar = 2131361822;
 			
+			// aapt resource value: 0x7f0a0053
+			public const int contact_listView = 2131361875;
+			
 			// aapt resource value: 0x7f0a0025
 			public const int custom_dialog_listView = 2131361829;
+			
+			// aapt resource value: 0x7f0a0054
+			public const int customer_filter_text_customer = 2131361876;
+			
+			// aapt resource value: 0x7f0a0055
+			public const int date = 2131361877;
+			
+			// aapt resource value: 0x7f0a0056
+			public const int detailListItemHeaderLayout = 2131361878;
+			
+			// aapt resource value: 0x7f0a0057
+			public const int detailListItemIcon = 2131361879;
+			
+			// aapt resource value: 0x7f0a0058
+			public const int detailListItemIndicatorImage = 2131361880;
+			
+			// aapt resource value: 0x7f0a0059
+			public const int detailListItemLayout = 2131361881;
+			
+			// aapt resource value: 0x7f0a005a
+			public const int detailListItemSectionHeader = 2131361882;
+			
+			// aapt resource value: 0x7f0a005b
+			public const int detailListItemSectionHeaderIcon = 2131361883;
+			
+			// aapt resource value: 0x7f0a005c
+			public const int detailListItemTextOneLine = 2131361884;
 			
 			// aapt resource value: 0x7f0a001a
 			public const int detailListView = 2131361818;
@@ -643,11 +742,23 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a0006
 			public const int detailViewSectionHeaderLine = 2131361798;
 			
+			// aapt resource value: 0x7f0a005d
+			public const int details_layout = 2131361885;
+			
 			// aapt resource value: 0x7f0a0001
 			public const int details_progressBar = 2131361793;
 			
 			// aapt resource value: 0x7f0a001d
 			public const int edit_search = 2131361821;
+			
+			// aapt resource value: 0x7f0a005e
+			public const int event_detailActivity_listView = 2131361886;
+			
+			// aapt resource value: 0x7f0a005f
+			public const int event_detail_progressBar = 2131361887;
+			
+			// aapt resource value: 0x7f0a0060
+			public const int fragmentContainer_list_fragment = 2131361888;
 			
 			// aapt resource value: 0x7f0a002a
 			public const int imageView_icon = 2131361834;
@@ -670,6 +781,9 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a003e
 			public const int layout_note_appointment = 2131361854;
 			
+			// aapt resource value: 0x7f0a0061
+			public const int lin = 2131361889;
+			
 			// aapt resource value: 0x7f0a0007
 			public const int linAllocLayout = 2131361799;
 			
@@ -688,14 +802,38 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a0017
 			public const int linear_circle = 2131361815;
 			
+			// aapt resource value: 0x7f0a0062
+			public const int linear_note = 2131361890;
+			
+			// aapt resource value: 0x7f0a0063
+			public const int list = 2131361891;
+			
+			// aapt resource value: 0x7f0a0064
+			public const int listView = 2131361892;
+			
 			// aapt resource value: 0x7f0a000c
 			public const int listView1 = 2131361804;
+			
+			// aapt resource value: 0x7f0a0065
+			public const int listView_call = 2131361893;
+			
+			// aapt resource value: 0x7f0a0066
+			public const int listView_event_detail = 2131361894;
+			
+			// aapt resource value: 0x7f0a0067
+			public const int listview = 2131361895;
+			
+			// aapt resource value: 0x7f0a0068
+			public const int listview_no_connection_relativeLayout = 2131361896;
 			
 			// aapt resource value: 0x7f0a0042
 			public const int loginHeader = 2131361858;
 			
 			// aapt resource value: 0x7f0a0044
 			public const int loginProgressBar = 2131361860;
+			
+			// aapt resource value: 0x7f0a0069
+			public const int login_label = 2131361897;
 			
 			// aapt resource value: 0x7f0a0040
 			public const int logoView = 2131361856;
@@ -706,11 +844,29 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a0036
 			public const int menuSpinner_colorChoser = 2131361846;
 			
+			// aapt resource value: 0x7f0a006a
+			public const int mi_settings = 2131361898;
+			
+			// aapt resource value: 0x7f0a006b
+			public const int no_connection = 2131361899;
+			
 			// aapt resource value: 0x7f0a003c
 			public const int no_connection_layout = 2131361852;
 			
+			// aapt resource value: 0x7f0a006c
+			public const int note = 2131361900;
+			
+			// aapt resource value: 0x7f0a006d
+			public const int pager = 2131361901;
+			
 			// aapt resource value: 0x7f0a0031
 			public const int pagerTabStrip = 2131361841;
+			
+			// aapt resource value: 0x7f0a006e
+			public const int popup_note_text = 2131361902;
+			
+			// aapt resource value: 0x7f0a006f
+			public const int progress = 2131361903;
 			
 			// aapt resource value: 0x7f0a003a
 			public const int progressBar1 = 2131361850;
@@ -718,11 +874,26 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a0019
 			public const int progressBar_calendarFragment = 2131361817;
 			
+			// aapt resource value: 0x7f0a0070
+			public const int progressBar_contact = 2131361904;
+			
 			// aapt resource value: 0x7f0a001c
 			public const int progressBar_contactDetail = 2131361820;
 			
+			// aapt resource value: 0x7f0a0071
+			public const int progressBar_event_detail = 2131361905;
+			
 			// aapt resource value: 0x7f0a0030
 			public const int progressBar_loadCalendar = 2131361840;
+			
+			// aapt resource value: 0x7f0a0072
+			public const int progress_bar = 2131361906;
+			
+			// aapt resource value: 0x7f0a0073
+			public const int relativeLayout_no_connection = 2131361907;
+			
+			// aapt resource value: 0x7f0a0074
+			public const int reload = 2131361908;
 			
 			// aapt resource value: 0x7f0a0029
 			public const int rl_layout = 2131361833;
@@ -732,6 +903,27 @@ namespace Jaldara
 			
 			// aapt resource value: 0x7f0a0005
 			public const int sectionHeader = 2131361797;
+			
+			// aapt resource value: 0x7f0a0075
+			public const int section_header = 2131361909;
+			
+			// aapt resource value: 0x7f0a0076
+			public const int section_header_icon = 2131361910;
+			
+			// aapt resource value: 0x7f0a0077
+			public const int settings_progressBar = 2131361911;
+			
+			// aapt resource value: 0x7f0a0078
+			public const int sign_in_progress_bar = 2131361912;
+			
+			// aapt resource value: 0x7f0a0079
+			public const int spinner_colorChoser = 2131361913;
+			
+			// aapt resource value: 0x7f0a007a
+			public const int spinner_text = 2131361914;
+			
+			// aapt resource value: 0x7f0a007b
+			public const int state = 2131361915;
 			
 			// aapt resource value: 0x7f0a001b
 			public const int tableLayout = 2131361819;
@@ -754,6 +946,12 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a0041
 			public const int textfield_username = 2131361857;
 			
+			// aapt resource value: 0x7f0a007c
+			public const int tickets_for_booking_listView = 2131361916;
+			
+			// aapt resource value: 0x7f0a007d
+			public const int title = 2131361917;
+			
 			// aapt resource value: 0x7f0a000a
 			public const int tv_status = 2131361802;
 			
@@ -775,14 +973,23 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a0014
 			public const int tx_booking_state = 2131361812;
 			
+			// aapt resource value: 0x7f0a007e
+			public const int tx_calendarChoser = 2131361918;
+			
 			// aapt resource value: 0x7f0a0023
 			public const int tx_contact_details = 2131361827;
 			
 			// aapt resource value: 0x7f0a0022
 			public const int tx_contact_name = 2131361826;
 			
+			// aapt resource value: 0x7f0a007f
+			public const int tx_count = 2131361919;
+			
 			// aapt resource value: 0x7f0a0026
 			public const int tx_message = 2131361830;
+			
+			// aapt resource value: 0x7f0a0080
+			public const int tx_name = 2131361920;
 			
 			// aapt resource value: 0x7f0a0024
 			public const int tx_note = 2131361828;
@@ -790,11 +997,20 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a003f
 			public const int tx_note_appointment = 2131361855;
 			
+			// aapt resource value: 0x7f0a0081
+			public const int tx_password = 2131361921;
+			
 			// aapt resource value: 0x7f0a0033
 			public const int tx_title_cal = 2131361843;
 			
+			// aapt resource value: 0x7f0a0082
+			public const int tx_title_calendar = 2131361922;
+			
 			// aapt resource value: 0x7f0a0035
 			public const int tx_title_color = 2131361845;
+			
+			// aapt resource value: 0x7f0a0083
+			public const int tx_title_date = 2131361923;
 			
 			// aapt resource value: 0x7f0a0037
 			public const int tx_title_date_picker = 2131361847;
@@ -802,8 +1018,14 @@ namespace Jaldara
 			// aapt resource value: 0x7f0a0039
 			public const int tx_title_update_calendar = 2131361849;
 			
+			// aapt resource value: 0x7f0a0084
+			public const int tx_username = 2131361924;
+			
 			// aapt resource value: 0x7f0a003b
 			public const int tx_version = 2131361851;
+			
+			// aapt resource value: 0x7f0a0085
+			public const int txt_eventNote = 2131361925;
 			
 			// aapt resource value: 0x7f0a002f
 			public const int viewPager = 2131361839;
@@ -822,6 +1044,15 @@ namespace Jaldara
 		public partial class Layout
 		{
 			
+			// aapt resource value: 0x7f03001b
+			public const int _03_calendar_layout = 2130903067;
+			
+			// aapt resource value: 0x7f03001c
+			public const int _05_contact_layout = 2130903068;
+			
+			// aapt resource value: 0x7f03001d
+			public const int _08_event_detail_holder_layout = 2130903069;
+			
 			// aapt resource value: 0x7f030000
 			public const int AllocationListLayout = 2130903040;
 			
@@ -834,17 +1065,32 @@ namespace Jaldara
 			// aapt resource value: 0x7f030003
 			public const int AppointmentListView = 2130903043;
 			
+			// aapt resource value: 0x7f03001e
+			public const int booking_holder = 2130903070;
+			
+			// aapt resource value: 0x7f03001f
+			public const int booking_list_item = 2130903071;
+			
 			// aapt resource value: 0x7f030004
 			public const int BookingDetailsViewPagerLayout = 2130903044;
 			
 			// aapt resource value: 0x7f030005
 			public const int BookingsOfEventListRow = 2130903045;
 			
+			// aapt resource value: 0x7f030020
+			public const int CalendarChoserListRow = 2130903072;
+			
 			// aapt resource value: 0x7f030006
 			public const int CalendarEntryVertical = 2130903046;
 			
 			// aapt resource value: 0x7f030007
 			public const int CalendarFragmentLayout = 2130903047;
+			
+			// aapt resource value: 0x7f030021
+			public const int call_dialog = 2130903073;
+			
+			// aapt resource value: 0x7f030022
+			public const int contact_details = 2130903074;
 			
 			// aapt resource value: 0x7f030008
 			public const int ContactDetailsLayout = 2130903048;
@@ -861,6 +1107,27 @@ namespace Jaldara
 			// aapt resource value: 0x7f03000c
 			public const int Custom_Phone_Dialog = 2130903052;
 			
+			// aapt resource value: 0x7f030023
+			public const int detail_list_item = 2130903075;
+			
+			// aapt resource value: 0x7f030024
+			public const int detail_list_item_no_arrow = 2130903076;
+			
+			// aapt resource value: 0x7f030025
+			public const int detail_list_item_value_grey = 2130903077;
+			
+			// aapt resource value: 0x7f030026
+			public const int detail_list_item_value_grey_old = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int detail_view = 2130903079;
+			
+			// aapt resource value: 0x7f030028
+			public const int detail_view_item = 2130903080;
+			
+			// aapt resource value: 0x7f030029
+			public const int detail_view_item_dark = 2130903081;
+			
 			// aapt resource value: 0x7f03000d
 			public const int DetailListViewLayout = 2130903053;
 			
@@ -870,8 +1137,26 @@ namespace Jaldara
 			// aapt resource value: 0x7f03000f
 			public const int DetailViewListRow_olderVersion = 2130903055;
 			
+			// aapt resource value: 0x7f03002a
+			public const int DetailViewListRow_small = 2130903082;
+			
+			// aapt resource value: 0x7f03002b
+			public const int EventDetailActivity = 2130903083;
+			
+			// aapt resource value: 0x7f03002c
+			public const int EventNoteDialogFragment = 2130903084;
+			
 			// aapt resource value: 0x7f030010
 			public const int flyout_container = 2130903056;
+			
+			// aapt resource value: 0x7f03002d
+			public const int LoginActivity = 2130903085;
+			
+			// aapt resource value: 0x7f03002e
+			public const int MainFragmentHolderActivity = 2130903086;
+			
+			// aapt resource value: 0x7f03002f
+			public const int MainLayout = 2130903087;
 			
 			// aapt resource value: 0x7f030011
 			public const int MainViewPagerLayout = 2130903057;
@@ -885,6 +1170,15 @@ namespace Jaldara
 			// aapt resource value: 0x7f030014
 			public const int no_connection_layout = 2130903060;
 			
+			// aapt resource value: 0x7f030030
+			public const int note_dialog = 2130903088;
+			
+			// aapt resource value: 0x7f030031
+			public const int person_list_prospector = 2130903089;
+			
+			// aapt resource value: 0x7f030032
+			public const int popup_text_field = 2130903090;
+			
 			// aapt resource value: 0x7f030015
 			public const int rx_balloon_bottom = 2130903061;
 			
@@ -897,8 +1191,26 @@ namespace Jaldara
 			// aapt resource value: 0x7f030018
 			public const int rx_menu_listview_entry = 2130903064;
 			
+			// aapt resource value: 0x7f030033
+			public const int settings_choser_element = 2130903091;
+			
+			// aapt resource value: 0x7f030034
+			public const int settings_view = 2130903092;
+			
 			// aapt resource value: 0x7f030019
 			public const int spinner = 2130903065;
+			
+			// aapt resource value: 0x7f030035
+			public const int tickets_for_booking_list_item = 2130903093;
+			
+			// aapt resource value: 0x7f030036
+			public const int tickets_for_booking_list_view = 2130903094;
+			
+			// aapt resource value: 0x7f030037
+			public const int TwoLineListItem = 2130903095;
+			
+			// aapt resource value: 0x7f030038
+			public const int TwoLineListItemLight = 2130903096;
 			
 			// aapt resource value: 0x7f03001a
 			public const int WeekdayEntry = 2130903066;
@@ -916,6 +1228,12 @@ namespace Jaldara
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 		public partial class Menu
 		{
+			
+			// aapt resource value: 0x7f090003
+			public const int contact_details_actions = 2131296259;
+			
+			// aapt resource value: 0x7f090004
+			public const int main_fragment_holder_activity_menu = 2131296260;
 			
 			// aapt resource value: 0x7f090000
 			public const int menu_contact = 2131296256;
@@ -993,8 +1311,44 @@ namespace Jaldara
 		public partial class Style
 		{
 			
+			// aapt resource value: 0x7f06001d
+			public const int AppTheme = 2131099677;
+			
+			// aapt resource value: 0x7f06001e
+			public const int AppTheme_Dialog = 2131099678;
+			
+			// aapt resource value: 0x7f06001f
+			public const int AppTheme_Holo = 2131099679;
+			
+			// aapt resource value: 0x7f060020
+			public const int AppTheme_Light = 2131099680;
+			
+			// aapt resource value: 0x7f060021
+			public const int AppThemeLight = 2131099681;
+			
+			// aapt resource value: 0x7f060022
+			public const int CustomDialog = 2131099682;
+			
 			// aapt resource value: 0x7f06001a
 			public const int CutomDialog = 2131099674;
+			
+			// aapt resource value: 0x7f060023
+			public const int Dialog = 2131099683;
+			
+			// aapt resource value: 0x7f060024
+			public const int MyDialog_small = 2131099684;
+			
+			// aapt resource value: 0x7f060025
+			public const int MyTheme = 2131099685;
+			
+			// aapt resource value: 0x7f060026
+			public const int MyTheme_small = 2131099686;
+			
+			// aapt resource value: 0x7f060027
+			public const int Widget_Sherlock_Light_ActionBar_Solid = 2131099687;
+			
+			// aapt resource value: 0x7f060028
+			public const int Widget_Sherlock_Light_ActionBar_Solid_Inverse = 2131099688;
 			
 			// aapt resource value: 0x7f060017
 			public const int rxActionBar = 2131099671;

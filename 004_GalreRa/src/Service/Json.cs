@@ -140,12 +140,20 @@ namespace GalreRa.Service
         {
             // Non-success HTTP statuses throw WebException from GetResponse, so callers see an
             // exception, not a reply body.
-            using (var webResponse = (HttpWebResponse)request.GetResponse())
+            try
             {
-                using (var data = new StreamReader(webResponse.GetResponseStream()))
+                using (var webResponse = (HttpWebResponse)request.GetResponse())
                 {
-                    return data.ReadToEnd();
+                    using (var data = new StreamReader(webResponse.GetResponseStream()))
+                    {
+                        return data.ReadToEnd();
+                    }
                 }
+            }
+            catch (WebException e) when ((e.InnerException as HttpRequestException)?.HttpRequestError == HttpRequestError.ConnectionError)
+            {
+                // .NET reports a refused connection as UnknownError; callers look for ConnectFailure.
+                throw new WebException(e.Message, e.InnerException, WebExceptionStatus.ConnectFailure, null);
             }
         }
 
