@@ -34,6 +34,7 @@ namespace Jaldara.Tests
             Assert.All(SimpleCultureManager.BookingsOfCurrentCalendar.Where(b => b.Type == "internal"), b => Assert.Equal("#43a047", b.Color));
             Assert.StartsWith("5  ●", Rows("gridview2")[CalendarLogic.Helper.Helper.FindInsertAmountForMonday(date.AddDays(-4)) + 4]);
 
+            SimpleCultureManager.CurrentColorScheme = 0; // as in a new process
             Start();
             device.Click("btn_login");
             Assert.Equal("Studio", SimpleCultureManager.CurrentCalendar.Name);
