@@ -315,7 +315,8 @@ namespace CalendarComponent.Droid
 		private ImageView GetCircleImageView(IAppointment mAppointment)
 		{
 			Resources res = _context.Resources;
-			GradientDrawable drawable = (GradientDrawable)res.GetDrawable (Resource.Drawable.circle);
+			// Mutate gives this dot its own state, so its colour does not change the other dots.
+			GradientDrawable drawable = (GradientDrawable)res.GetDrawable (Resource.Drawable.circle).Mutate ();
 
 			ImageView imgView = new ImageView (_context);
 			imgView.SetBackgroundDrawable (drawable);

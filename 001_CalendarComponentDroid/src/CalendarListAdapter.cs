@@ -79,9 +79,9 @@ namespace CalendarComponent.Droid
 
 				holder.tv_appointment_titel.Text = current.Description;
 
-				// A resource drawable's state may be shared with other users of the same resource,
-				// so setting its colour here can affect them too.
-				var tapete = (GradientDrawable)_context.Resources.GetDrawable(Resource.Drawable.rectangle);
+				// A resource drawable's state is shared with other users of the same resource, so
+				// Mutate gives this row's bar its own state before its colour is set.
+				var tapete = (GradientDrawable)_context.Resources.GetDrawable(Resource.Drawable.rectangle).Mutate();
 				var imgView = new ImageView(_context);
 				imgView.SetBackgroundDrawable(tapete);
 

@@ -219,14 +219,15 @@ namespace CalendarComponent.Droid
 		}
 
 		/// <summary>
-		/// A new grid is added for each change while the old one is only hidden, so linGridContent
-		/// gains one child per month change.
+		/// A new grid is added for each change and the old one is removed once its animation has
+		/// started, so linGridContent keeps one grid.
 		/// </summary>
 		private void UpdatePrevCalendar()
 		{
 			this.UpdateHeaderText ();
 			this.currentGrid.StartAnimation(CalendarAnimation.OutToBottom());
 			this.currentGrid.Visibility = ViewStates.Gone;
+			this.linGridContent.RemoveView(this.currentGrid);
 
 			GridView grid = this.InitGridView();
 			this.linGridContent.AddView(grid);
@@ -263,6 +264,7 @@ namespace CalendarComponent.Droid
 			this.UpdateHeaderText ();
 			this.currentGrid.StartAnimation (CalendarAnimation.OutToTop ());
 			this.currentGrid.Visibility = ViewStates.Gone;
+			this.linGridContent.RemoveView (this.currentGrid);
 
 			newGrid = this.InitGridView ();
 			this.linGridContent.AddView (newGrid);

@@ -118,12 +118,13 @@ namespace Jaldara
 		private void FinishedLoadingDetails (object sender, GalreRa.Logic.LogicEventArgs args)
 		{			
 			// This rebuilds the shared tab and group selection from the saved ids so that
-			// RefreshList can find the field.
-			SimpleCultureManager.GroupsOfCurrentTab = SimpleCultureManager.TabsOfCurrentEvent.Find (tab => tab.Id == this.tabId).Items;
-			SimpleCultureManager.FieldsOfCurrentGroup = SimpleCultureManager.GroupsOfCurrentTab.Find (group => group.Id == this.groupId).Items;
+			// RefreshList can find the field; with no tabs loaded, or no tab or group left under
+			// those ids, the selection stays empty and the screen closes.
+			SimpleCultureManager.GroupsOfCurrentTab = SimpleCultureManager.TabsOfCurrentEvent?.Find (tab => tab.Id == this.tabId)?.Items;
+			SimpleCultureManager.FieldsOfCurrentGroup = SimpleCultureManager.GroupsOfCurrentTab?.Find (group => group.Id == this.groupId)?.Items;
 			
 			this.RunOnUiThread (() => {
-				if (args.Success) {
+				if (args.Success && SimpleCultureManager.FieldsOfCurrentGroup != null) {
 					this.RefreshList ();
 					
 					this.ShowUi ();

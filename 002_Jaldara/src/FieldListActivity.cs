@@ -136,12 +136,13 @@ namespace Jaldara
 		private void FinishedLoadingDetails (object sender, GalreRa.Logic.LogicEventArgs args)
 		{			
 			// Both selections are rebuilt from the saved ids: first the tab's groups, then the
-			// group's fields.
-			SimpleCultureManager.GroupsOfCurrentTab = SimpleCultureManager.TabsOfCurrentEvent.Find (tab => tab.Id == this.tabId).Items;
-			SimpleCultureManager.FieldsOfCurrentGroup = SimpleCultureManager.GroupsOfCurrentTab.Find (group => group.Id == this.groupId).Items;
+			// group's fields. With no tabs loaded, or no tab or group left under those ids, they
+			// stay empty and the screen closes.
+			SimpleCultureManager.GroupsOfCurrentTab = SimpleCultureManager.TabsOfCurrentEvent?.Find (tab => tab.Id == this.tabId)?.Items;
+			SimpleCultureManager.FieldsOfCurrentGroup = SimpleCultureManager.GroupsOfCurrentTab?.Find (group => group.Id == this.groupId)?.Items;
 			
 			this.RunOnUiThread (() => {
-				if (args.Success) {
+				if (args.Success && SimpleCultureManager.FieldsOfCurrentGroup != null) {
 					this.RefreshList ();
 					
 					this.ShowUi ();

@@ -131,11 +131,12 @@ namespace Jaldara
 		private void FinishedLoadingDetails (object sender, GalreRa.Logic.LogicEventArgs args)
 		{			
 			// This runs before the success check and picks the tab by the saved tabId out of the
-			// freshly loaded event.
-			SimpleCultureManager.GroupsOfCurrentTab = SimpleCultureManager.TabsOfCurrentEvent.Find (tab => tab.Id == this.tabId).Items;
+			// freshly loaded event; with no tabs loaded, or no tab left under that id, there are no
+			// groups and the screen closes.
+			SimpleCultureManager.GroupsOfCurrentTab = SimpleCultureManager.TabsOfCurrentEvent?.Find (tab => tab.Id == this.tabId)?.Items;
 
 			this.RunOnUiThread (() => {
-				if (args.Success) {
+				if (args.Success && SimpleCultureManager.GroupsOfCurrentTab != null) {
 					this.RefreshList ();
 
 					this.ShowUi ();

@@ -169,8 +169,10 @@ namespace Jaldara
 			} else {
 				// On a failed load there is nothing to show, so the user gets a toast and the
 				// screen closes.
-				Toast.MakeText (this, GalreRa.l12n.Strings.Get ("no_data_loaded"), ToastLength.Long).Show ();
-				this.Finish ();
+				this.RunOnUiThread (() => {
+					Toast.MakeText (this, GalreRa.l12n.Strings.Get ("no_data_loaded"), ToastLength.Long).Show ();
+					this.Finish ();
+				});
 			}
 		}
 		

@@ -255,7 +255,7 @@ namespace Device
             for (int i = 0; i < rows.Count; i++) s.AppendLine($"    {i}: {Row(rows[i])}");
         }
 
-        /// <summary>A row as drawn: its visible texts, its images (● a coloured dot, + the plus icon) and its background colour.</summary>
+        /// <summary>A row as drawn: its visible texts, its images (● a dot, ▮ a bar, each with its colour; + the plus icon) and its background colour.</summary>
         private string Row(View row)
         {
             var texts = new List<string>();
@@ -268,6 +268,7 @@ namespace Device
                 if (v is TextView t && t.Text.Length > 0)
                     texts.Add(t.Text + (t.TextColor.HasValue && t.TextColor.Value.Name != "Black" ? " (" + t.TextColor.Value.Name + ")" : ""));
                 if (v is ImageView image && Image(image) != null) images.Add(Image(image));
+                else if (v.GetType() == typeof(View) && v.Background is GradientDrawable bar) images.Add("▮" + bar.Color?.Name);
                 if (v is ViewGroup g && !(v is AdapterView)) foreach (var child in g.Children) Walk(child);
             }
             Walk(row);
@@ -279,7 +280,7 @@ namespace Device
 
         private static string Image(ImageView view)
         {
-            if (view.Image == null && view.Background is GradientDrawable) return "●";
+            if (view.Image == null && view.Background is GradientDrawable dot) return "●" + dot.Color?.Name;
             var d = view.Image ?? view.Background;
             if (d?.Name == "ic_action_new") return "+";
             return d?.Name;

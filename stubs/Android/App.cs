@@ -134,7 +134,8 @@ namespace Android.App
         }
 
         // ---- called by StandIn ----
-        internal void PerformCreate() => OnCreate(null);
+        internal void PerformCreate(Bundle savedInstanceState = null) => OnCreate(savedInstanceState);
+        internal void PerformSaveInstanceState(Bundle outState) => OnSaveInstanceState(outState);
         internal void PerformResume() { resumed = true; OnResume(); }
         internal void PerformPause() => resumed = false;
         internal void PerformActivityResult(int request, Result result, Intent data) => OnActivityResult(request, result, data);

@@ -43,6 +43,9 @@ namespace Android.Graphics.Drawables
     public class Drawable : Java.Lang.Object
     {
         internal string Name;      // the resource it came from, if any
+
+        /// <summary>Gives the drawable its own state, apart from the others loaded from the same resource.</summary>
+        public virtual Drawable Mutate() => this;
     }
 
     public class ColorDrawable : Drawable
@@ -51,11 +54,29 @@ namespace Android.Graphics.Drawables
         internal Color Color { get; }
     }
 
-    /// <summary>A shape drawable; keeps the colour set on it.</summary>
+    /// <summary>
+    /// A shape drawable; keeps the colour set on it. As on a device, the drawables loaded from one
+    /// resource share that state until Mutate gives one its own.
+    /// </summary>
     public class GradientDrawable : Drawable
     {
-        internal Color? Color;
-        public void SetColor(int argb) => Color = new Color(argb);
+        internal sealed class State { internal Color? Color; }
+
+        private State state;
+        private bool mutated;
+        internal State Shared => state;
+
+        public GradientDrawable() : this(new State()) { }
+        internal GradientDrawable(State state) { this.state = state; }
+
+        internal Color? Color => state.Color;
+        public void SetColor(int argb) => state.Color = new Color(argb);
+
+        public override Drawable Mutate()
+        {
+            if (!mutated) { state = new State { Color = state.Color }; mutated = true; }
+            return this;
+        }
     }
 }
 

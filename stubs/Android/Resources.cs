@@ -83,6 +83,7 @@ namespace Android.Content.Res
         private static HashSet<string> styles;
         private static readonly Dictionary<string, XElement> xml = new Dictionary<string, XElement>();
         private static readonly Dictionary<string, string> files = new Dictionary<string, string>();
+        private static readonly Dictionary<string, GradientDrawable.State> shapes = new Dictionary<string, GradientDrawable.State>();
         private static string loadedLanguage;
         private static int nextId = 0x7f7f0000;
         internal static readonly XNamespace A = "http://schemas.android.com/apk/res/android";
@@ -97,7 +98,7 @@ namespace Android.Content.Res
         internal static string Language => StandIn.Language ?? CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
         internal static bool IsFramework(int id) => framework.Any(f => f.id == id);
 
-        internal static void Reset() { lock (gate) { byId = null; xml.Clear(); files.Clear(); } }
+        internal static void Reset() { lock (gate) { byId = null; xml.Clear(); files.Clear(); shapes.Clear(); } }
 
         private static void Ensure()
         {
@@ -351,10 +352,16 @@ namespace Android.Content.Res
             if (!file.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)) return new Drawable();
             var root = Xml(file);
             if (root.Name.LocalName != "shape") return new Drawable();
-            var shape = new GradientDrawable();
-            var solid = (string)root.Element("solid")?.Attribute(A + "color");
-            if (solid != null) shape.SetColor(ColorValue(solid));
-            return shape;
+            // Every drawable loaded from this shape shares one state, as a device's constant state does.
+            lock (gate)
+            {
+                if (shapes.TryGetValue(name, out var state)) return new GradientDrawable(state);
+                var shape = new GradientDrawable();
+                var solid = (string)root.Element("solid")?.Attribute(A + "color");
+                if (solid != null) shape.SetColor(ColorValue(solid));
+                shapes[name] = shape.Shared;
+                return shape;
+            }
         }
 
         // ---- the manifest ----

@@ -262,6 +262,32 @@ namespace Android.Runtime
             if (wasTop && now != null && !now.resumed) now.PerformResume();
         }
 
+        /// <summary>
+        /// The device turns, or brings the app back after its process ended: the top activity saves
+        /// its state and a new one of its class, with the same intent, is created from that state.
+        /// </summary>
+        public static void Recreate()
+        {
+            var old = Current;
+            if (old == null) return;
+            Run(() =>
+            {
+                var state = new Android.OS.Bundle();
+                old.PerformSaveInstanceState(state);
+                old.PerformPause();
+                old.Detach();
+                old.finished = true;
+                var fresh = (Activity)Activator.CreateInstance(old.GetType());
+                fresh.Intent = old.Intent;
+                fresh.requestCode = old.requestCode;
+                fresh.resultTo = old.resultTo;
+                lock (Stack) Stack[Stack.IndexOf(old)] = fresh;
+                fresh.PerformCreate(state);
+                if (!fresh.finished) fresh.PerformResume();
+            });
+            RunUntilIdle();
+        }
+
         /// <summary>The back key: closes an open dialog first, else the activity's OnBackPressed.</summary>
         public static void Back()
         {

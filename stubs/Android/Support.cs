@@ -38,6 +38,9 @@ namespace Android.Support.V4.App
 
         public FragmentManager SupportFragmentManager { get; }
 
+        protected override void OnCreate(Bundle savedInstanceState) => SupportFragmentManager.Restore(savedInstanceState);
+        protected override void OnSaveInstanceState(Bundle outState) => SupportFragmentManager.Save(outState);
+
         internal override void Detach()
         {
             base.Detach();
@@ -52,13 +55,38 @@ namespace Android.Support.V4.App
     {
         private readonly FragmentActivity activity;
         private readonly List<Fragment> fragments = new List<Fragment>();
+        private readonly Dictionary<Fragment, Bundle> restored = new Dictionary<Fragment, Bundle>();
 
         internal FragmentManager(FragmentActivity activity) { this.activity = activity; }
 
         internal Fragment[] Attached { get { lock (fragments) return fragments.ToArray(); } }
 
         public Fragment GetFragment(Bundle bundle, string key) => bundle.Values.TryGetValue(key, out var f) ? f as Fragment : null;
-        public void PutFragment(Bundle bundle, string key, Fragment fragment) => bundle.Values[key] = fragment;
+        /// <summary>As on a device, only a fragment this manager holds can be put.</summary>
+        public void PutFragment(Bundle bundle, string key, Fragment fragment)
+        {
+            if (fragment == null) throw new NullReferenceException("Attempt to read from field 'int Fragment.mIndex' on a null object reference");
+            if (!Attached.Contains(fragment)) throw new InvalidOperationException("Fragment " + fragment.GetType().Name + " is not currently in the FragmentManager");
+            bundle.Values[key] = fragment;
+        }
+
+        /// <summary>Saves each fragment's state with the activity's.</summary>
+        internal void Save(Bundle outState)
+        {
+            var states = new Dictionary<Fragment, Bundle>();
+            foreach (var f in Attached) { var state = new Bundle(); f.OnSaveInstanceState(state); states[f] = state; }
+            outState.Values["android:support:fragments"] = states;
+        }
+
+        /// <summary>Makes a new instance of each saved fragment, which gets its saved state when it is added; the bundle's fragments are these.</summary>
+        internal void Restore(Bundle saved)
+        {
+            if (saved == null || !(saved.Values.TryGetValue("android:support:fragments", out var v) && v is Dictionary<Fragment, Bundle> states)) return;
+            var fresh = states.Keys.ToDictionary(f => f, f => (Fragment)Activator.CreateInstance(f.GetType()));
+            foreach (var key in saved.Values.Keys.ToList())
+                if (saved.Values[key] is Fragment f && fresh.ContainsKey(f)) saved.Values[key] = fresh[f];
+            foreach (var pair in fresh) restored[pair.Value] = states[pair.Key];
+        }
 
         /// <summary>Adds a fragment: OnAttach, OnCreate, OnCreateView, as a pager does for its pages.</summary>
         internal Android.Views.View Attach(Fragment fragment, ViewGroup container)
@@ -66,8 +94,9 @@ namespace Android.Support.V4.App
             lock (fragments) fragments.Add(fragment);
             fragment.Activity = activity;
             fragment.OnAttach(activity);
-            fragment.OnCreate(null);
-            return fragment.OnCreateView(activity.LayoutInflater, container, null);
+            restored.TryGetValue(fragment, out var state);
+            fragment.OnCreate(state);
+            return fragment.OnCreateView(activity.LayoutInflater, container, state);
         }
 
         internal void DetachAll()

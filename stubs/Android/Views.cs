@@ -90,6 +90,11 @@ namespace Android.Views
             child.ParentGroup = this;
         }
 
+        public void RemoveView(View view)
+        {
+            lock (children) if (children.Remove(view)) view.ParentGroup = null;
+        }
+
         public void RemoveAllViews()
         {
             lock (children) { foreach (var c in children) c.ParentGroup = null; children.Clear(); }

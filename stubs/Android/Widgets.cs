@@ -277,7 +277,9 @@ namespace Android.Widget
         private readonly string text;
         private Toast(string text) { this.text = text; }
 
-        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(text);
+        /// <summary>As on a device, a toast can only be made on the UI thread.</summary>
+        public static Toast MakeText(Context context, string text, ToastLength duration) => StandIn.IsUiThread ? new Toast(text)
+            : throw new Java.Lang.Exception("Can't toast on a thread that has not called Looper.prepare()");
         public void Show() => StandIn.LastToast = text;
     }
 

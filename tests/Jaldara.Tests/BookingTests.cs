@@ -1,5 +1,8 @@
 using System.Linq;
+using Android.Content;
+using Android.Runtime;
 using GalreRa.Service;
+using Jaldara.Activities;
 using Xunit;
 
 namespace Jaldara.Tests
@@ -34,6 +37,13 @@ namespace Jaldara.Tests
 
             Assert.Contains("pager [pages]: 0 \"Cleaning\" (current)\n", screen.Replace("\r", ""));
             Assert.Equal(Text("note") + " | Cleaning company, main hall only.", Rows("listview").Last());
+
+            // Opened with no booking type, it has no pages; turning the device saves and restores it all the same.
+            StandIn.Run(() => device.Current.StartActivity(new Intent(device.Current, typeof(BookingDetailsHolderActivity))));
+            StandIn.RunUntilIdle();
+            StandIn.Recreate();
+            Assert.Equal("BookingDetailsHolderActivity", Activity);
+            Assert.Empty(device.Crashes);
         }
 
         [Fact]
@@ -55,6 +65,12 @@ namespace Jaldara.Tests
             device.Item("listview1", 2);
             Assert.Equal(Text("note"), Rows("listview")[6]);
             Assert.DoesNotContain("dialog:", device.Item("listview", 6));
+
+            // An event that cannot be loaded shows why and leaves the booking on screen.
+            Json.ApiKey = "expired";
+            device.Item("listview", 7);
+            Assert.Equal("BookingDetailsHolderActivity", Activity);
+            Assert.Equal(Text("access_denied"), device.LastToast);
         }
 
         [Fact]

@@ -15,6 +15,8 @@ namespace Jaldara.Tests
         {
         }
 
+        private const string ThreeDotsAndPlus = "^14  ●#[0-9A-F]{6} ●#[0-9A-F]{6} ●#[0-9A-F]{6} \\+";
+
         private string Cell(int day)
         {
             return Rows("gridview2")[CalendarLogic.Helper.Helper.FindInsertAmountForMonday(ThisMonth) + day - 1];
@@ -26,13 +28,17 @@ namespace Jaldara.Tests
             SignIn();
 
             Assert.Equal(new[] { "Mo", "Di", "Mi", "Do", "Fr", "Sa", "So" }, Rows("gridview1"));
-            Assert.StartsWith("14  ● ● ● +", Cell(14));
+            Assert.Matches(ThreeDotsAndPlus, Cell(14));
             Assert.EndsWith("bg=Salmon", Cell(DateTime.Today.Day));
             if (DateTime.Today.Day != 3)
-                Assert.Matches("^3  ●  bg=#[0-9A-F]{6}$", Cell(3));
+                Assert.Matches("^3  ●#[0-9A-F]{6}  bg=#[0-9A-F]{6}$", Cell(3));
+            // Every dot and bar keeps its own booking's colour: the option of the 21st is not fixed green.
+            Assert.NotEqual(Cell(14).Split(' ')[2], Cell(21).Split(' ')[2]);
 
             TapDay(ThisMonth, 7);
-            Assert.Equal(new[] { "Company Anniversary Dinner", "Company Anniversary Dinner" }, Rows("listview1"));
+            Assert.Equal(new[] { "Company Anniversary Dinner", "Company Anniversary Dinner" }, Rows("listview1").Select(r => r.Split("  ▮")[0]));
+            TapDay(ThisMonth, 14);
+            Assert.Equal(2, Rows("listview1").Select(r => r.Split("▮")[1]).Distinct().Count());
 
             var screen = device.Item("gridview2", 41);
             Assert.Contains(ThisMonth.AddMonths(1).ToString("MMMM yyyy"), screen);
@@ -82,7 +88,7 @@ namespace Jaldara.Tests
             var screen = device.Menu("reload");
 
             Assert.Contains("pager [pages]", screen);
-            Assert.StartsWith("14  ● ● ● +", Cell(14));
+            Assert.Matches(ThreeDotsAndPlus, Cell(14));
             var stored = new JaldaRa.Meta.Logic.XamarinLocalStorage { Appointments = new List<Booking>() }.LoadAppointments();
             Assert.Equal(SimpleCultureManager.BookingsOfCurrentCalendar.Select(b => b.BookingId), stored.Select(b => b.BookingId));
         }

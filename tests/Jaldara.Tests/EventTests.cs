@@ -1,3 +1,7 @@
+using Android.Runtime;
+using GalreRa.Local;
+using GalreRa.Service;
+using JaldaRa.Meta.Service;
 using Xunit;
 
 namespace Jaldara.Tests
@@ -92,6 +96,36 @@ namespace Jaldara.Tests
             device.Page(0);
             screen = device.Item("listView_event_detail", 5);
             Assert.Contains("tx_message: \"" + Text("label_no_detailfields_available") + "\"", screen);
+
+            // Details that cannot be loaded close their screen with a toast.
+            device.Back();
+            Json.ApiKey = "expired";
+            device.Item("listView_event_detail", 5);
+            Assert.Equal("BookingDetailsHolderActivity", Activity);
+            Assert.Equal(Text("no_data_loaded"), device.LastToast);
+            Assert.Empty(device.Crashes);
+        }
+
+        [Fact]
+        public void DetailScreensBroughtBackWithoutTheirDataCloseWhenItCannotBeLoaded()
+        {
+            OpenGalaEventPage();
+            device.Item("listView_event_detail", 5);
+            device.Item("list", 0);
+            device.Item("list", 1);
+            device.Item("list", 0);
+            Assert.Equal("FieldDetailActivity", Activity);
+
+            // The process ended with the loaded details, and the server cannot be reached.
+            SimpleCultureManager.TabsOfCurrentEvent = null;
+            UserSettings.Put("server", "http://127.0.0.1:1");
+            foreach (var screen in new[] { "FieldDetailActivity", "FieldListActivity", "GroupListActivity" })
+            {
+                Assert.Equal(screen, Activity);
+                StandIn.Recreate();
+            }
+            Assert.Equal("TabListActivity", Activity);
+            Assert.Empty(device.Crashes);
         }
     }
 }

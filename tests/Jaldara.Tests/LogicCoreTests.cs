@@ -90,11 +90,19 @@ namespace Jaldara.Tests
 
             UserSettings.Put("server", "http://127.0.0.1:1");
             Assert.Equal("no_data_loaded", Run(cb => LogicCore.Instance.GetEvent("1", cb)).Message);
+
+            // Failures that are no web errors (here a server setting that is no address) end in a callback too.
+            UserSettings.Put("server", "no address");
+            Assert.Equal("No data loaded", Run(cb => LogicCore.Instance.GetOneContact("1", cb)).Message);
+            Assert.Equal("No data loaded", Run(cb => LogicCore.Instance.GetAllocations("b7", cb)).Message);
+            Assert.Equal(Strings.Get("no_connection"), Run(cb => LogicCore.Instance.Login(User, Password, true, cb)).Message);
         }
 
         [Fact]
         public void LoadedBookingsAreKeptInLocalStorage()
         {
+            XamarinFileAccess.WriteStringToFile(string.Empty, "appointments.lst");
+            Assert.Null(new XamarinLocalStorage().LoadAppointmentById("e1"));
             SignIn();
             Assert.True(Run(LogicCore.Instance.InitDataset).Success);
             Assert.True(Run(cb => LogicCore.Instance.GetBookings(SimpleCultureManager.CurrentCalendar.Id, cb)).Success);
@@ -102,6 +110,8 @@ namespace Jaldara.Tests
             var first = SimpleCultureManager.BookingsOfCurrentCalendar[0];
 
             var storage = new XamarinLocalStorage { Appointments = new List<Booking>() };
+            XamarinFileAccess.WriteStringToFile(string.Empty, "contacts.lst");
+            Assert.Null(storage.LoadContactById("1"));
 
             Assert.Equal(loaded, storage.LoadAppointments().Select(b => b.BookingId));
             var byId = storage.LoadAppointmentById(first.EventId);

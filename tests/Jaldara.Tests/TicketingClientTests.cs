@@ -47,7 +47,7 @@ namespace Jaldara.Tests
 
             Assert.True(tickets.Count > 2);
             Assert.Equal((tickets.Count + 1) / 2, progress.Count);
-            Assert.Equal(before + 2 * progress.Count, progress.Last());
+            Assert.Equal(before + tickets.Count, progress.Last());
 
             var ticket = tickets.GetItemAt(0);
             var scanTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);

@@ -178,7 +178,7 @@ namespace Jaldara.Activities
 				SupportFragmentManager.PutFragment (outState, "allocation_fragment", mAllocationFragment);
 				SupportFragmentManager.PutFragment (outState, "event_fragment", mEventFragment);
 				SupportFragmentManager.PutFragment (outState, "bookings_fragment", mBookingsOfEventListFragment);
-			} else {
+			} else if (bookingType == (int)BookingTypes.Inhibition) {
 				SupportFragmentManager.PutFragment (outState, "booking_fragment", mBookingFragment);
 				// Only the inhibition layout reads "fragment_title", to rebuild its single page
 				// title.

@@ -82,8 +82,8 @@ namespace Jaldara.Fragments
         public override void OnSaveInstanceState(Bundle outState)
         {
             outState.PutString("api_key", Json.ApiKey);
-            // Needs SimpleCultureManager.CurrentEvent to be set when state is saved.
-            outState.PutString("event_id", SimpleCultureManager.CurrentEvent.Id);
+            // The event of the current booking, whose bookings this list loaded.
+            outState.PutString("event_id", SimpleCultureManager.CurrentBooking.EventId);
             base.OnSaveInstanceState(outState);
         }
 

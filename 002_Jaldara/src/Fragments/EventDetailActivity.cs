@@ -106,22 +106,26 @@ namespace Jaldara.Fragments
 
 
         /// <summary>
-        /// Stores the id of the shared current event, so this throws if CurrentEvent is still null
-        /// when the state is saved before loading finished.
+        /// Stores the id of the event this screen was started for, which holds also before loading
+        /// finished.
         /// </summary>
         protected override void OnSaveInstanceState(Bundle outState)
         {
-            outState.PutString("event_id", SimpleCultureManager.CurrentEvent.Id);
+            outState.PutString("event_id", Intent.GetStringExtra("event_id"));
             outState.PutString("api_key", Json.ApiKey);
             base.OnSaveInstanceState(outState);
         }
 
         /// <summary>
-        /// LogicCore may call back off the UI thread, so view work is posted to it.
+        /// LogicCore may call back off the UI thread, so view work is posted to it. A failed load
+        /// shows its message and closes the screen.
         /// </summary>
         private void Callback(object sender, LogicEventArgs logicEventArgs)
         {
-            RunOnUiThread(UpdateView);
+            if (logicEventArgs.Success)
+                RunOnUiThread(UpdateView);
+            else
+                RunOnUiThread(() => { Toast.MakeText(this, GalreRa.l12n.Strings.Get(logicEventArgs.Message), ToastLength.Long).Show(); Finish(); });
         }
 
         private void InitializeViewComponents()

@@ -37,9 +37,9 @@ namespace Jaldara.Fragments
             InitializeViewComponents(view);
             HideUi();
             // The id comes from the current booking on first creation and from the bundle after
-            // recreation.
+            // recreation; a bundle saved before the event loaded holds no id and counts as none.
             string currentEventId;
-            if (savedInstanceState == null)
+            if (savedInstanceState == null || savedInstanceState.GetString("event_id") == null)
             {
                 currentEventId = SimpleCultureManager.CurrentBooking.EventId;
                 LogicCore.Instance.GetEvent(currentEventId, Callback);

@@ -28,6 +28,10 @@ namespace JaldaRa.Meta.Logic
 				System.Console.WriteLine("WEBEXCEPTION: " + e.StackTrace);
 				HandleWebException (e);
 			}
+			catch (Exception)
+			{
+				OnFinished ("No data loaded", false);
+			}
 		}
 	}
 }

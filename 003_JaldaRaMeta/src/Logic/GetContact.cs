@@ -28,6 +28,10 @@ namespace JaldaRa.Meta.Logic
 			{
 				HandleWebException (e);
 			}
+			catch (System.Exception)
+			{
+				OnFinished ("No data loaded", false);
+			}
 		}
 	}
 }

@@ -45,7 +45,10 @@ namespace JaldaRa.Meta.Logic
 			}
 			catch (System.Net.WebException e)
 			{
-				if (e.Status == System.Net.WebExceptionStatus.ConnectFailure || e.Status == System.Net.WebExceptionStatus.NameResolutionFailure)
+				// A server that cannot be reached, does not answer in time or fails with a 5xx status
+				// is no wrong password.
+				if (e.Status == System.Net.WebExceptionStatus.ConnectFailure || e.Status == System.Net.WebExceptionStatus.NameResolutionFailure
+				    || e.Status == System.Net.WebExceptionStatus.Timeout || (int?)(e.Response as System.Net.HttpWebResponse)?.StatusCode >= 500)
 				{
 					OnFinished (Strings.Get("no_connection"), false);
 				}
@@ -53,6 +56,11 @@ namespace JaldaRa.Meta.Logic
 				{
 					OnFinished (Strings.Get("wrong_credentials"), false);
 				}
+			}
+			catch (System.Exception)
+			{
+				// A reply that cannot be read is a server problem too.
+				OnFinished (Strings.Get("no_connection"), false);
 			}
 
 		}

@@ -95,14 +95,15 @@ namespace JaldaRa.Meta.Logic
         {
             var appointments = LoadAppointments();
 
-            return appointments.FirstOrDefault(appointment => appointment.EventId.Equals(id));
+            // No stored appointments (no file yet) find none.
+            return appointments?.FirstOrDefault(appointment => appointment.EventId.Equals(id));
         }
 
         public Contact LoadContactById(string id)
         {
             var contacts = LoadContacts();
 
-            return contacts.FirstOrDefault(contact => contact.Id.Equals(id));
+            return contacts?.FirstOrDefault(contact => contact.Id.Equals(id));
         }
     }
 }

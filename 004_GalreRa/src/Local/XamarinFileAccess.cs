@@ -15,7 +15,7 @@ namespace GalreRa.Local
 		{
 			try 
 			{
-				var isolatedStorage = IsolatedStorageFile.GetUserStoreForApplication();
+				using (var isolatedStorage = IsolatedStorageFile.GetUserStoreForApplication())
                 // The path must match the directory that WriteStringToFile creates.
                 using (var stream = new IsolatedStorageFileStream(Path.Combine("FenmeTix", filename),
                                                                   FileMode.Open, isolatedStorage))

@@ -129,7 +129,11 @@ namespace GalreRa.Model
             var result = string.Empty;
             foreach (PropertyDescriptor descriptor in TypeDescriptor.GetProperties(this))
             {
-                result += String.Format("{0} = {1} | ", descriptor.Name, descriptor.GetValue(this));
+                // A missing or malformed ScanTime shows ScanTimeParsed empty instead of throwing.
+                object value;
+                try { value = descriptor.GetValue(this); }
+                catch (System.Reflection.TargetInvocationException) { value = null; }
+                result += String.Format("{0} = {1} | ", descriptor.Name, value);
             }
             return result;
         }

@@ -166,10 +166,14 @@ namespace GalreRa.Service
             request.Proxy = WebRequest.DefaultWebProxy;
             request.Headers.Add("Content-Encoding", "utf-8");
 
-            // A set UserAgentString is never applied; only the empty case writes the header.
+            // An unset UserAgentString writes an empty header.
             if (String.IsNullOrWhiteSpace(UserAgentString))
             {
                 request.UserAgent = String.Empty;
+            }
+            else
+            {
+                request.UserAgent = UserAgentString;
             }
             request.Method = method;
             request.ContentType = "application/json";

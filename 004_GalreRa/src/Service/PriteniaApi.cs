@@ -85,10 +85,9 @@ namespace GalreRa.Service
                 }
                 else
                 {
-                    // Adds the Limit reported by the server, not the number of tickets received,
-                    // so a short last page still counts a full page, e.g. 100 + 100 + 100 for 250
-                    // tickets.
-                    totalTicketCount += ticketsResponse.Limit;
+                    // Adds the number of tickets received, so a short last page counts only its
+                    // tickets, e.g. 100 + 100 + 50 for 250 tickets.
+                    totalTicketCount += ticketsResponse.Data.Count;
                     OnLoadingProgress(totalTicketCount);
                     // Upserting by TicketCode means a ticket repeated on a later page replaces the
                     // earlier one rather than adding a second entry.
@@ -107,6 +106,8 @@ namespace GalreRa.Service
             {
                 if (scanResponse.ErrorCode > 0)
                     throw new IOException(string.Format("Sync Fehler:\n ({0}) {1}: {2}\n", scanResponse.ErrorCode, scanResponse.ErrorDescription, scanResponse.ErrorMessage));
+                // An empty reply without an error code means nothing changed since the last sync.
+                return new SyncResponse { Tickets = new List<Ticket>(), ScanComposites = new List<ScanComposite>() };
             }
             return scanResponse.Data[0];
         }

@@ -63,10 +63,10 @@ namespace Jaldara.Droid.Adapter
 		
 		/// <summary>
 		/// Each row has its own view type, so a recycled view is only handed back for the same
-		/// position.
+		/// position. An empty list still has one type, as a list view needs at least one.
 		/// </summary>
 		public override int ViewTypeCount {
-			get { return Count; }
+			get { return Math.Max (1, Count); }
 		}
 
 		public override int GetItemViewType (int position)
@@ -97,9 +97,9 @@ namespace Jaldara.Droid.Adapter
 			// For example, 3 resources show as "3x".
 			holder.tx_count.Text = allocation.NumResources + "x";
 			
-			// A header is filled only the first time a type's localized name is seen during this
-			// adapter's life. Two types with the same translation share one header.
-			if (!SectionExists (allocation.ResourceType)) {
+			// The first row of each type gets the header, every time it is drawn; the other rows hide
+			// it. Two types with the same translation share one header.
+			if (!SectionExists (allocation.ResourceType, position)) {
 				holder.lin.Visibility = Android.Views.ViewStates.Visible;
 				holder.section_header.Text = GalreRa.l12n.Strings.Get (allocation.ResourceType.ToLower ());
 				
@@ -116,17 +116,20 @@ namespace Jaldara.Droid.Adapter
 				} else {
 					holder.section_header_icon.SetImageResource (Resource.Drawable.ic_tag_grey600_48dp);
 				}
+			} else {
+				holder.lin.Visibility = Android.Views.ViewStates.Gone;
 			}
 			
 			return view;
 		}
 		
 		/// <summary>
-		/// Returns true if the localized name was already recorded; otherwise records it and
-		/// returns false.
+		/// Returns true if a row before this position has the same localized name; the names are
+		/// recorded from those rows, as the list is ordered by type.
 		/// </summary>
-		private bool SectionExists (String p)
+		private bool SectionExists (String p, int position)
 		{
+			liSections = allocations.Take (position).Select (a => GalreRa.l12n.Strings.Get (a.ResourceType.ToLower ())).ToList ();
 			if (liSections.Contains (GalreRa.l12n.Strings.Get (p.ToLower ()))) {
 				return true;
 			} else {
