@@ -82,11 +82,11 @@ static string Indent(string text) => string.Concat(text.Split('\n').Where(l => l
 
 static string FindTranslations()
 {
-    // 002_Jaldara/Assets/English.txt of the checkout this example is built in
+    // Jaldara/Assets/English.txt of the checkout this example is built in
     foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
         for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
         {
-            var file = Path.Combine(dir.FullName, "002_Jaldara", "Assets", "English.txt");
+            var file = Path.Combine(dir.FullName, "Jaldara", "Assets", "English.txt");
             if (File.Exists(file)) return File.ReadAllText(file);
         }
     return null;

@@ -1,4 +1,4 @@
-// Stand-in for the booking server and the ticketing server that the client code in 004_GalreRa
+// Stand-in for the booking server and the ticketing server that the client code in GalreRa
 // calls (see /work/shared/STUBS.md); not a real server. Serves both from one data file; session
 // keys and posted scans live in memory only.
 // Usage: dotnet run --project stubs/Server -- PORT [DATAFILE]   (DATAFILE: data.json next to the program)
