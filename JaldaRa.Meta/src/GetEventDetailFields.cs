@@ -21,8 +21,8 @@ namespace JaldaRa.Meta
         {
             try
             {
-                var fields = JaldaRaApi.Instance.GetDetailFields(eventId);
-                SimpleCultureManager.TabsOfCurrentEvent = fields;
+                var tabs = JaldaRaApi.Instance.GetDetailFields(eventId);
+                SimpleCultureManager.TabsOfCurrentEvent = tabs;
                 OnFinished("Got Tabs", true);
             }
             catch (System.Net.WebException e)

@@ -24,8 +24,8 @@ namespace JaldaRa.Meta.Logic
                 Calendar calendar;
                 if (UserSettings.Contains("calendar_id"))
                 {
-                    string lastCalenderId = UserSettings.GetString("calendar_id");
-                    calendar = calendars.FirstOrDefault(calendarChecker => calendarChecker.Id.Equals(lastCalenderId)) ?? calendars[0];
+                    string lastCalendarId = UserSettings.GetString("calendar_id");
+                    calendar = calendars.FirstOrDefault(calendarChecker => calendarChecker.Id.Equals(lastCalendarId)) ?? calendars[0];
                 }
                 else
                 {

@@ -61,26 +61,26 @@ namespace JaldaRa.Meta.Logic
 
         public void GetOneBooking(string bookingId, EventHandler<LogicEventArgs> callback)
         {
-            var getContact = new GetBooking(bookingId);
-            getContact.Finished += callback;
-
-            new Thread(getContact.Execute).Start();
-        }
-
-        public void GetBookings(string calenderId, EventHandler<LogicEventArgs> callback)
-        {
-            var getBooking = new GetBookings(calenderId, SimpleCultureManager.BookingsStartDate, SimpleCultureManager.BookingsEndDate);
+            var getBooking = new GetBooking(bookingId);
             getBooking.Finished += callback;
 
             new Thread(getBooking.Execute).Start();
         }
 
+        public void GetBookings(string calendarId, EventHandler<LogicEventArgs> callback)
+        {
+            var getBookings = new GetBookings(calendarId, SimpleCultureManager.BookingsStartDate, SimpleCultureManager.BookingsEndDate);
+            getBookings.Finished += callback;
+
+            new Thread(getBookings.Execute).Start();
+        }
+
         public void GetBookingsOfEvent(string eventId, EventHandler<LogicEventArgs> callback)
         {
-			var getEvent = new GetBookingsOfEvent (eventId);
-			getEvent.Finished += callback;
+			var getBookingsOfEvent = new GetBookingsOfEvent (eventId);
+			getBookingsOfEvent.Finished += callback;
 
-			new Thread (getEvent.Execute).Start();
+			new Thread (getBookingsOfEvent.Execute).Start();
         }
 
         public void GetEvent(string eventId, EventHandler<LogicEventArgs> callback)
@@ -109,10 +109,10 @@ namespace JaldaRa.Meta.Logic
 
 		public void GetAllocations (string bookingId, EventHandler<LogicEventArgs> callback)
 		{
-			var getAllocationss = new GetAllocations (bookingId);
-			getAllocationss.Finished += callback;
+			var getAllocations = new GetAllocations (bookingId);
+			getAllocations.Finished += callback;
 
-			new Thread (getAllocationss.Execute).Start ();
+			new Thread (getAllocations.Execute).Start ();
 		}
 
         public void InitDataset(EventHandler<LogicEventArgs> callback)

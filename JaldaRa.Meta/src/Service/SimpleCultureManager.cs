@@ -85,8 +85,7 @@ namespace JaldaRa.Meta.Service
 
             Storage = xamarinLocalStorage;
 
-            DateTime start = DateTime.Now;
-            BookingsStartDate = start.AddYears(-1);
+            BookingsStartDate = DateTime.Now.AddYears(-1);
             BookingsEndDate = DateTime.Now.AddYears(1);
 
 
