@@ -15,15 +15,15 @@ namespace GalreRa.Local
         /// <summary>
         /// Load must run before any getter; until then sSettings is null and every read throws.
         /// </summary>
-        public static void Load(ILocalSettings settingsStorage, Dictionary<string, string> Settings)
+        public static void Load(ILocalSettings settingsStorage, Dictionary<string, string> defaultSettings)
         {
             sLocalStorage = settingsStorage;
-            sSettings = Settings;
+            sSettings = defaultSettings;
 
             if (settingsStorage != null)
             {
-                var tempSettings = settingsStorage.GetSettings();
-                sSettings = MergeSettings(sSettings, tempSettings);
+                var storedSettings = settingsStorage.GetSettings();
+                sSettings = MergeSettings(sSettings, storedSettings);
             }
         }
 

@@ -38,8 +38,8 @@ namespace GalreRa.Local
                 // Only the first colon splits key from value; the rest are re-joined so values may
                 // contain colons, e.g. "a: b:c" gives key "a", value "b:c". A line with no colon
                 // gives an empty value.
-                string[] values = setting.Split(':');
-                loadedSettings [values [0].Trim ()] = string.Join (":", values, 1, values.Length - 1).Trim ();
+                string[] parts = setting.Split(':');
+                loadedSettings [parts [0].Trim ()] = string.Join (":", parts, 1, parts.Length - 1).Trim ();
             }
 			
 			return loadedSettings;

@@ -21,9 +21,8 @@ namespace GalreRa.Logic
                     return;
                 }
                 
-                var statusCode = (int)response.StatusCode;
-                switch (statusCode) {
-                case 403:
+                switch (response.StatusCode) {
+                case HttpStatusCode.Forbidden:
                         OnFinished("access_denied", false);
                         break;
                 default:

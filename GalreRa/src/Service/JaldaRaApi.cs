@@ -61,8 +61,7 @@ namespace GalreRa.Service
             var request = new Json("freefield/jsongetgroups?type=event" + arg);
             // Reads the raw list without the Success envelope, so server errors surface only as
             // exceptions or a null result.
-            var response = request.RawGet<List<Tab>>();
-            return response;
+            return request.RawGet<List<Tab>>();
         }
 
         public List<Calendar> GetCalendars()
@@ -126,14 +125,13 @@ namespace GalreRa.Service
         /// </summary>
         public bool Login(string username, string password)
         {
-            var result = false;
             ClientIsAuthenticated = false;
             Json.ApiKey = string.Empty;
             var arg = string.Format("?login={0}&password={1}",
                 Uri.EscapeDataString(username ?? string.Empty), Uri.EscapeDataString(password ?? string.Empty));
             var request = new Json("app/index/jsonlogin" + arg);
             var response = request.KkGet<LoginResponse>();
-            result = response.Success;
+            var result = response.Success;
             if (result)
             {
                 Json.ApiKey = response.Data[0].ApiKey;

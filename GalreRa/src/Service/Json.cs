@@ -41,8 +41,7 @@ namespace GalreRa.Service
             {
                 // Malformed JSON does not throw; it turns into error code 912 with an empty Data
                 // list, so callers can check ErrorCode alone.
-                var result = JsonConvert.DeserializeObject<RxListResponse<T>>(jsonString);
-                return result;
+                return JsonConvert.DeserializeObject<RxListResponse<T>>(jsonString);
             }
             catch (Exception e)
             {
@@ -58,8 +57,7 @@ namespace GalreRa.Service
 
         public static T GetOneObject<T>(string jsonString)
         {
-            var result = JsonConvert.DeserializeObject<T>(jsonString);
-            return result;
+            return JsonConvert.DeserializeObject<T>(jsonString);
         }
 
         public RxListResponse<TResponse> Get<TResponse>()
@@ -106,7 +104,7 @@ namespace GalreRa.Service
                 {
                     // Blocks on .Result; any status other than 200, or any exception, gives false.
                     var response = client.PostAsync(GetRequestString(), content).Result;
-                    if ((int)response.StatusCode == 200)
+                    if (response.StatusCode == HttpStatusCode.OK)
                         return true;
                 }
                 catch (Exception)
@@ -144,9 +142,9 @@ namespace GalreRa.Service
             {
                 using (var webResponse = (HttpWebResponse)request.GetResponse())
                 {
-                    using (var data = new StreamReader(webResponse.GetResponseStream()))
+                    using (var reader = new StreamReader(webResponse.GetResponseStream()))
                     {
-                        return data.ReadToEnd();
+                        return reader.ReadToEnd();
                     }
                 }
             }

@@ -45,9 +45,9 @@ namespace GalreRa.Service
             return events;
         }
 
-        public List<GalreRa.Model.RxApi.Category> GetCategories()
+        public List<Category> GetCategories()
         {
-            RxListResponse<GalreRa.Model.RxApi.Category> catList = new Json("1/entry/priceproperty/").Get<GalreRa.Model.RxApi.Category>();
+            RxListResponse<Category> catList = new Json("1/entry/priceproperty/").Get<Category>();
             if (catList.Data == null || catList.Data.Count == 0)
             {
                 if (catList.ErrorCode > 0)
@@ -65,16 +65,15 @@ namespace GalreRa.Service
         {
             var tickets = new KeyedList<string, Ticket>(ticket => ticket.TicketCode);
             var getNextChunk = true;
-            // Holds the page number sent as "page", starting at 0, despite its name; the page size
-            // is QueryLimit.
-            var limit = 0;
+            // The page number sent as "page", starting at 0; the page size is QueryLimit.
+            var page = 0;
             do
             {
                 var ticketsResponse = new Json(string.Format("1/entry/event/{0}/ticket?lastupdate={1}&printathome={2}&page={3}&limit={4}&valid=0",
                     eventId,
                     Uri.EscapeDataString("2001-01-01 00:00:00"),
                     printAtHome ? "1" : "0",
-                    limit,
+                    page,
                     QueryLimit)).Get<Ticket>();
                 if (ticketsResponse.Data == null || ticketsResponse.Data.Count == 0)
                 {
@@ -93,7 +92,7 @@ namespace GalreRa.Service
                     // earlier one rather than adding a second entry.
                     tickets.UpsertRange(ticketsResponse.Data);
                 }
-                limit++;
+                page++;
             } while (getNextChunk && !token.IsCancellationRequested);
             return tickets;
         }
@@ -114,7 +113,7 @@ namespace GalreRa.Service
 
         public DateTime GetServerTime()
         {
-            RxListResponse<ServerTime> timeList = new Json(string.Format("1/system/time")).Get<ServerTime>();
+            RxListResponse<ServerTime> timeList = new Json("1/system/time").Get<ServerTime>();
             // Any missing data or nonzero error code falls back to the device's local time instead
             // of throwing.
             if (timeList.Data != null && timeList.Data.Count > 0 && timeList.ErrorCode == 0)

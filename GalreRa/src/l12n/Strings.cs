@@ -13,9 +13,9 @@ namespace GalreRa.l12n
         public static void InitWithJson(string jsonData)
         {
             sStringMap = new Dictionary<string, string>();
-            var x = JsonConvert.DeserializeObject<TranslationResourceWrapper>(jsonData);
-            var allJson = x.Resources.Translations;
-            foreach (var translation in allJson)
+            var wrapper = JsonConvert.DeserializeObject<TranslationResourceWrapper>(jsonData);
+            var translations = wrapper.Resources.Translations;
+            foreach (var translation in translations)
             {
                 sStringMap[translation.Name] = translation.Text;
             }

@@ -16,9 +16,7 @@ namespace CalendarLogic.Helper
 		{
 			int weekday = firstDayOfMonth.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)firstDayOfMonth.DayOfWeek;
 			
-			int sum = weekday-1;
-			
-			return sum;
+			return weekday-1;
 		}
 		
 		/// <summary>
@@ -27,18 +25,18 @@ namespace CalendarLogic.Helper
 		/// </summary>
 		public static int FindInsertAmountForSunday(DateTime lastDayOfMonth)
 		{
-			int sum;
+			int insertAmount;
 			
 			if (lastDayOfMonth.DayOfWeek == DayOfWeek.Sunday) 
 			{
-				sum = 0;
+				insertAmount = 0;
 			}
 			else
 			{
-				sum = 7 - (int)lastDayOfMonth.DayOfWeek;
+				insertAmount = 7 - (int)lastDayOfMonth.DayOfWeek;
 			}
 			
-			return sum;
+			return insertAmount;
 		}
 		
 		/// <summary>

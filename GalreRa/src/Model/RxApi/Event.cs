@@ -88,9 +88,9 @@ namespace GalreRa.Model.RxApi
             // Midnight counts as "no time set", so 00:00:00 shows only the date, e.g. "05.03.2024"
             // instead of "05.03.2024 / 00:00 Uhr".
             var hideTime = parsedStartTime.Hour == 0 && parsedStartTime.Minute == 0 && parsedStartTime.Second == 0;
-            var timeString = DateTime.Parse(StartDate).ToString("dd.MM.yyyy");
-            var endString = hideTime ? string.Empty : " / " + DateTime.Parse(StartTime).ToString("HH:mm") + " Uhr";
-            return timeString + endString;
+            var dateString = DateTime.Parse(StartDate).ToString("dd.MM.yyyy");
+            var timeSuffix = hideTime ? string.Empty : " / " + DateTime.Parse(StartTime).ToString("HH:mm") + " Uhr";
+            return dateString + timeSuffix;
         }
 
         public string GetTimeAsString()
@@ -103,8 +103,7 @@ namespace GalreRa.Model.RxApi
             var hideTime = parsedStartTime.Hour == 0 && parsedStartTime.Minute == 0 && parsedStartTime.Second == 0;
             // Same midnight rule as GetTimeString, but returns only the time part, e.g. "19:30
             // Uhr", or empty at midnight.
-            var timeString = hideTime ? string.Empty : string.Empty + DateTime.Parse(StartTime).ToString("HH:mm") + " Uhr";
-            return timeString;
+            return hideTime ? string.Empty : DateTime.Parse(StartTime).ToString("HH:mm") + " Uhr";
         }
 
         public string GetDateAsString()
