@@ -68,11 +68,11 @@ namespace CalendarComponent.Droid
 
 		private int AddPaddingDaysAfter(DateTime date,int paddingDaysBefore)
 		{
-			int currenMonthDaysCount = DateTime.DaysInMonth(date.Year, date.Month);
+			int currentMonthDaysCount = DateTime.DaysInMonth(date.Year, date.Month);
 
 			// Index of the month's last day is the day count plus the leading padding minus one;
 			// from there it counts the days needed to reach Sunday.
-			int insertDays = Helper.FindInsertAmountForSunday (_calendarEntries.ElementAt (currenMonthDaysCount+paddingDaysBefore-1).Date);
+			int insertDays = Helper.FindInsertAmountForSunday (_calendarEntries.ElementAt (currentMonthDaysCount+paddingDaysBefore-1).Date);
 
 			DateTime nextMonth = date.AddMonths (1);
 
@@ -205,8 +205,8 @@ namespace CalendarComponent.Droid
 
 				// The first appointment with DisplaySubtle marks the day as a holiday and sets the
 				// day's background colour.
-				var mAppointment = IsHolidayField(current);
-				if (mAppointment != null)
+				var holidayAppointment = FindHolidayAppointment(current);
+				if (holidayAppointment != null)
 				{
 					holder.lin_circle.RemoveAllViews ();
 				}
@@ -215,13 +215,13 @@ namespace CalendarComponent.Droid
 				{
 					holder.Linear.SetBackgroundColor(Color.NavajoWhite);
 				} 
-				else if(mAppointment != null)
+				else if(holidayAppointment != null)
 				{
 					// Appointment colour channels are fractions scaled to 0–255, e.g. 0.5 gives
 					// 128.
-					int RedValue = Java.Lang.Math.Round(255.0f * mAppointment.R);
-					int GreenValue = Java.Lang.Math.Round(255.0f * mAppointment.G);
-					int BlueValue = Java.Lang.Math.Round(255.0f * mAppointment.B);
+					int RedValue = Java.Lang.Math.Round(255.0f * holidayAppointment.R);
+					int GreenValue = Java.Lang.Math.Round(255.0f * holidayAppointment.G);
+					int BlueValue = Java.Lang.Math.Round(255.0f * holidayAppointment.B);
 					holder.Linear.SetBackgroundColor(new Color(RedValue, GreenValue, BlueValue));
 					holder.TvDay.SetTextColor (Android.Graphics.Color.Black);
 				}
@@ -234,7 +234,7 @@ namespace CalendarComponent.Droid
 				// both the selection and the holiday colour.
 				if (GetDateTimeByPosition(position) == DateTime.Today) 
 				{
-					if (mAppointment != null)
+					if (holidayAppointment != null)
 					{
 						holder.lin_circle.RemoveAllViews ();
 					}
@@ -304,15 +304,15 @@ namespace CalendarComponent.Droid
 
 			lp.Gravity = GravityFlags.CenterHorizontal;
 
-			var iMage = new ImageView (_context);
-			iMage.LayoutParameters = lp;
-			iMage.SetBackgroundResource (Resource.Drawable.ic_action_new);
-			iMage.SetPadding (0, 0, 0, 0);
+			var plusImage = new ImageView (_context);
+			plusImage.LayoutParameters = lp;
+			plusImage.SetBackgroundResource (Resource.Drawable.ic_action_new);
+			plusImage.SetPadding (0, 0, 0, 0);
 
-			return iMage;
+			return plusImage;
 		}
 
-		private ImageView GetCircleImageView(IAppointment mAppointment)
+		private ImageView GetCircleImageView(IAppointment appointment)
 		{
 			Resources res = _context.Resources;
 			// Mutate gives this dot its own state, so its colour does not change the other dots.
@@ -321,9 +321,9 @@ namespace CalendarComponent.Droid
 			ImageView imgView = new ImageView (_context);
 			imgView.SetBackgroundDrawable (drawable);
 
-			int RedValue = Java.Lang.Math.Round(255.0f * mAppointment.R);
-			int GreenValue = Java.Lang.Math.Round(255.0f * mAppointment.G);
-			int BlueValue = Java.Lang.Math.Round(255.0f * mAppointment.B);
+			int RedValue = Java.Lang.Math.Round(255.0f * appointment.R);
+			int GreenValue = Java.Lang.Math.Round(255.0f * appointment.G);
+			int BlueValue = Java.Lang.Math.Round(255.0f * appointment.B);
 
 			drawable.SetColor (new Color(RedValue,GreenValue,BlueValue));
 
@@ -336,7 +336,7 @@ namespace CalendarComponent.Droid
 			return imgView;
 		}
 			
-		private IAppointment IsHolidayField(CalendarEntry calendarEntry)
+		private IAppointment FindHolidayAppointment(CalendarEntry calendarEntry)
 		{
 			foreach (var entry in calendarEntry.Appointments) 
 			{
@@ -372,10 +372,7 @@ namespace CalendarComponent.Droid
 
 		public void LoadCurrentMonth()
 		{
-			DateTime prevMonth = this._currentDate;
-
-			this._currentDate = prevMonth;
-			CreateDaysForMonth (prevMonth);
+			CreateDaysForMonth (this._currentDate);
 
 			this.NotifyDataSetChanged ();
 		}

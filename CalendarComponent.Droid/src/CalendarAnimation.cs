@@ -40,22 +40,22 @@ namespace CalendarComponent.Droid
 		{
 			// Moves from in place to one parent height above, so the old grid leaves as the new
 			// one comes in from below.
-			Animation outtoTop = new TranslateAnimation(
+			Animation outToTop = new TranslateAnimation(
 				Dimension.RelativeToParent, 0.0f, Dimension.RelativeToParent, 0.0f,
                 Dimension.RelativeToParent, 0.0f,Dimension.RelativeToParent, -1.0f);
-			outtoTop.Duration = 500;
-			outtoTop.Interpolator = new AccelerateInterpolator();
-			return outtoTop;	
+			outToTop.Duration = 500;
+			outToTop.Interpolator = new AccelerateInterpolator();
+			return outToTop;	
 		}
 
 		public static Animation OutToBottom()
 		{
-			Animation OutBottom = new TranslateAnimation(
+			Animation outToBottom = new TranslateAnimation(
 				Dimension.RelativeToParent, 0.0f, Dimension.RelativeToParent, 0.0f,
                 Dimension.RelativeToParent, 0.0f, Dimension.RelativeToParent, +1.0f);
-			OutBottom.Duration = 500;
-			OutBottom.Interpolator = new AccelerateInterpolator();
-			return OutBottom;	
+			outToBottom.Duration = 500;
+			outToBottom.Interpolator = new AccelerateInterpolator();
+			return outToBottom;	
 		}
 	}
 }

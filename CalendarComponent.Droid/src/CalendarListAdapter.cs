@@ -81,17 +81,17 @@ namespace CalendarComponent.Droid
 
 				// A resource drawable's state is shared with other users of the same resource, so
 				// Mutate gives this row's bar its own state before its colour is set.
-				var tapete = (GradientDrawable)_context.Resources.GetDrawable(Resource.Drawable.rectangle).Mutate();
+				var colorBar = (GradientDrawable)_context.Resources.GetDrawable(Resource.Drawable.rectangle).Mutate();
 				var imgView = new ImageView(_context);
-				imgView.SetBackgroundDrawable(tapete);
+				imgView.SetBackgroundDrawable(colorBar);
 
 				int RedValue = Java.Lang.Math.Round(255.0f * current.R);
 				int GreenValue = Java.Lang.Math.Round(255.0f * current.G);
 				int BlueValue = Java.Lang.Math.Round(255.0f * current.B);
 
-				tapete.SetColor(new Color(RedValue, GreenValue, BlueValue));
+				colorBar.SetColor(new Color(RedValue, GreenValue, BlueValue));
 
-				holder.tv_status.SetBackgroundDrawable(tapete);
+				holder.tv_status.SetBackgroundDrawable(colorBar);
 			}
 			return view;
 		}

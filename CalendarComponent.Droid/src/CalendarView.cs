@@ -188,9 +188,9 @@ namespace CalendarComponent.Droid
 
 		private void UpdateHeaderText()
 		{
-			Android.Views.Animations.Animation hyperspaceJump = AnimationUtils.LoadAnimation(this.context, Resource.Animation.slide_in_right);
+			Android.Views.Animations.Animation slideInRight = AnimationUtils.LoadAnimation(this.context, Resource.Animation.slide_in_right);
 			tx_header.SetText (this.gridAdapter.GetCurrentDate ().ToString ("MMMM") + " " + gridAdapter.GetCurrentDate ().Year, TextView.BufferType.Normal);
-			tx_header.Animation = hyperspaceJump;
+			tx_header.Animation = slideInRight;
 		}
 
 		/// <summary>
