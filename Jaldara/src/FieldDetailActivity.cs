@@ -88,7 +88,7 @@ namespace Jaldara
 		private void InitActionBar ()
 		{
 			// Is honeycomb?
-			if ((int)Build.VERSION.SdkInt >= 11) {
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb) {
 
 				// Display a home button.
 				this.ActionBar.SetDisplayHomeAsUpEnabled (true);

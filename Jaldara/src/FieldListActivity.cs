@@ -89,7 +89,7 @@ namespace Jaldara
 		private void InitActionBar ()
 		{
 			// Is honeycomb?
-			if ((int)Build.VERSION.SdkInt >= 11) {
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb) {
 				// Sets the actionbar title.
 				this.ActionBar.Title = this.title;
 				
@@ -161,7 +161,7 @@ namespace Jaldara
 
             // Rows follow FieldsOfCurrentGroup in order. Blank or whitespace content becomes an
             // empty subtitle, and each field decides on its own whether its row is clickable.
-            var viewList = new DetailViewListAdapter(this,
+            var listAdapter = new DetailViewListAdapter(this,
                             SimpleCultureManager.FieldsOfCurrentGroup.ConvertAll<DetailListItem>(field => new DetailListItem
                             {
                                 HasIconField = false,
@@ -173,7 +173,7 @@ namespace Jaldara
                             }),
                             new int[] { Resource.Drawable.Row_with_Arrow }, layoutId);
 
-			this.listView.Adapter = viewList;
+			this.listView.Adapter = listAdapter;
 			this.listView.ItemClick += ListViewOnItemClick;
 		}
 		

@@ -99,7 +99,7 @@ namespace Jaldara
 		private void InitActionBar ()
 		{
 			// Is honeycomb?
-			if ((int)Build.VERSION.SdkInt >= 11) {
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb) {
 				// The title comes from tabName, which is why InitActionBar runs only after the
 				// extras or saved state are read.
 				this.ActionBar.Title = this.tabName;
@@ -155,7 +155,7 @@ namespace Jaldara
 			}
 
             // Each row shows a group with its filled and total field count, for example "(2/4)".
-            var viewList = new DetailViewListAdapter(this,
+            var listAdapter = new DetailViewListAdapter(this,
                             SimpleCultureManager.GroupsOfCurrentTab.ConvertAll<DetailListItem>(group => new DetailListItem
                             {
                                 HasIconField = false,
@@ -168,7 +168,7 @@ namespace Jaldara
                             }),
                             new int[] { Resource.Drawable.Row_with_Arrow }, layoutId);
 
-			this.listView.Adapter = viewList;
+			this.listView.Adapter = listAdapter;
 			this.listView.ItemClick += ListViewOnItemClick;
 		}
 		
@@ -201,7 +201,7 @@ namespace Jaldara
 		
 		private void ListViewOnItemClick (object sender, AdapterView.ItemClickEventArgs itemClickEventArgs)
 		{
-			var tabsIntent = new Intent (this, typeof(FieldListActivity));
+			var fieldListIntent = new Intent (this, typeof(FieldListActivity));
 			// The position maps straight to GroupsOfCurrentTab, in the same order the adapter was
 			// built from.
 			var item = SimpleCultureManager.GroupsOfCurrentTab [itemClickEventArgs.Position];
@@ -210,11 +210,11 @@ namespace Jaldara
             // activity starts.
             SimpleCultureManager.FieldsOfCurrentGroup = item.Items;
 			
-			tabsIntent.PutExtra ("event_id", this.eventId);
-			tabsIntent.PutExtra ("tab_id", this.tabId);
-			tabsIntent.PutExtra ("group_id", item.Id);
+			fieldListIntent.PutExtra ("event_id", this.eventId);
+			fieldListIntent.PutExtra ("tab_id", this.tabId);
+			fieldListIntent.PutExtra ("group_id", item.Id);
 
-			this.StartActivity (tabsIntent);
+			this.StartActivity (fieldListIntent);
 		}
 	}
 }

@@ -97,7 +97,7 @@ namespace Jaldara
 		private void InitActionBar ()
 		{
 			// Is honeycomb?
-			if ((int)Build.VERSION.SdkInt >= 11) {
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb) {
                 // Sets the actionbar title.
                 this.ActionBar.Title = GalreRa.l12n.Strings.Get("details");
 
@@ -144,7 +144,7 @@ namespace Jaldara
                         // Rows follow the order of TabsOfCurrentEvent, which the click handler
                         // relies on. The subtitle shows filled and total fields, for example
                         // "(3/5)" when 3 of 5 fields have content.
-                        var viewList = new DetailViewListAdapter(this,
+                        var listAdapter = new DetailViewListAdapter(this,
                             SimpleCultureManager.TabsOfCurrentEvent.ConvertAll<DetailListItem>(tab => new DetailListItem
                             {
                                 HasIconField = false,
@@ -157,7 +157,7 @@ namespace Jaldara
                             }),
                             new int[] { Resource.Drawable.Row_with_Arrow }, layoutId);
 
-                        this.listView.Adapter = viewList;
+                        this.listView.Adapter = listAdapter;
                         this.listView.ItemClick += ListViewOnItemClick;
 				
                         this.ShowUi();
@@ -221,7 +221,7 @@ namespace Jaldara
 
 		private void ListViewOnItemClick (object sender, AdapterView.ItemClickEventArgs itemClickEventArgs)
 		{
-			var tabsIntent = new Intent (this, typeof(GroupListActivity));
+			var groupListIntent = new Intent (this, typeof(GroupListActivity));
 			// The click position indexes TabsOfCurrentEvent directly. This only matches while the
 			// adapter was built from that same list in the same order.
 			var item = SimpleCultureManager.TabsOfCurrentEvent [itemClickEventArgs.Position];
@@ -230,10 +230,10 @@ namespace Jaldara
             // must therefore be set before StartActivity.
             SimpleCultureManager.GroupsOfCurrentTab = item.Items;
 
-			tabsIntent.PutExtra ("tab_name", item.Text);
-			tabsIntent.PutExtra ("event_id", this.eventId);
-			tabsIntent.PutExtra ("tab_id", item.Id);
-			this.StartActivity (tabsIntent);
+			groupListIntent.PutExtra ("tab_name", item.Text);
+			groupListIntent.PutExtra ("event_id", this.eventId);
+			groupListIntent.PutExtra ("tab_id", item.Id);
+			this.StartActivity (groupListIntent);
 		}
 	}
 }

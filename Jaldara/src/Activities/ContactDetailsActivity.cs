@@ -186,7 +186,7 @@ namespace Jaldara.Activities
 		private void FillViewComponents ()
 		{
 			// API level 11 is Honeycomb, the first level with an action bar.
-			if ((int)Android.OS.Build.VERSION.SdkInt >= 11) {
+			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Honeycomb) {
 				this.ActionBar.Title = SimpleCultureManager.FullContactName ();
 				this.ActionBar.SetDisplayHomeAsUpEnabled (true);
 			}

@@ -1,4 +1,3 @@
-//$12
 
 using Android.App;
 using Android.Content;

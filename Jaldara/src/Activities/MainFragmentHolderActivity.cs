@@ -1,4 +1,3 @@
-//$12
 
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

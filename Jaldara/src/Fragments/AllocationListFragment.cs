@@ -100,9 +100,9 @@ namespace Jaldara.Fragments
             }
             else if (Activity != null)
             {
-                ((Activity)Activity).RunOnUiThread (delegate {
+                Activity.RunOnUiThread (delegate {
 					// The message is a string key and is resolved through Strings.Get.
-					Toast.MakeText((Context)Activity, Strings.Get(logicEventArgs.Message), ToastLength.Long).Show();
+					Toast.MakeText(Activity, Strings.Get(logicEventArgs.Message), ToastLength.Long).Show();
 					ShowUi();
                     no_connection_relativeLayout.Visibility = ViewStates.Visible;
 				});

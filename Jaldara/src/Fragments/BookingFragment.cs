@@ -74,8 +74,8 @@ namespace Jaldara.Fragments
             }
             else if (Activity != null)
             {
-                (Activity).RunOnUiThread (delegate {
-                    Toast.MakeText((Activity), Strings.Get(logicEventArgs.Message), ToastLength.Long).Show();
+                Activity.RunOnUiThread (delegate {
+                    Toast.MakeText(Activity, Strings.Get(logicEventArgs.Message), ToastLength.Long).Show();
 					ShowUi();
                     no_connection_relativeLayout.Visibility = ViewStates.Visible;
 				});

@@ -1,4 +1,3 @@
-//$12
 using Android.Widget;
 
 namespace JaldaRa.Fragments

@@ -1,4 +1,3 @@
-//$12
 
 using System;
 using System.Collections.Generic;
@@ -83,7 +82,7 @@ namespace Jaldara.Fragments
         {
             // ActionBar exists only from API level 11 (Honeycomb); below that the title and up
             // button are skipped.
-            if ((int)Build.VERSION.SdkInt >= 11)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb)
             {
                 ActionBar.Title = SimpleCultureManager.CurrentEvent.Title;
                 ActionBar.SetDisplayHomeAsUpEnabled(true);
@@ -157,7 +156,7 @@ namespace Jaldara.Fragments
 
         private void ListViewOnItemClick(object sender, AdapterView.ItemClickEventArgs itemClickEventArgs)
         {
-            var i = new Intent(this, typeof(ContactDetailsActivity));
+            var contactIntent = new Intent(this, typeof(ContactDetailsActivity));
             // Rebuilds the item list to map the tapped position; this relies on ToDetailListItem
             // giving the same order as the list shown.
             var currentItem = SimpleCultureManager.CurrentEvent.ToDetailListItem()[itemClickEventArgs.Position];
@@ -165,16 +164,16 @@ namespace Jaldara.Fragments
             // used when the items were built. The note dialog opens only for a non-empty note.
             if (currentItem.Headline.Equals(GalreRa.l12n.Strings.Get("note")) && SimpleCultureManager.CurrentEvent.Note != null && !SimpleCultureManager.CurrentEvent.Note.Equals(string.Empty))
             {
-                var bla = LayoutInflater.Inflate(R.Layout.EventNoteDialogFragment, null);
-                Dialog setNote = new Dialog(this, Resource.Style.MyDialog_small);
+                var noteView = LayoutInflater.Inflate(R.Layout.EventNoteDialogFragment, null);
+                Dialog noteDialog = new Dialog(this, Resource.Style.MyDialog_small);
 
-                var tx_noteContent = bla.FindViewById<TextView>(R.Id.txt_eventNote);
+                var tx_noteContent = noteView.FindViewById<TextView>(R.Id.txt_eventNote);
                 tx_noteContent.Text = SimpleCultureManager.CurrentEvent.Note;
-                setNote.SetContentView(bla);
+                noteDialog.SetContentView(noteView);
 
 
 
-                setNote.Show();
+                noteDialog.Show();
 
             
             }
@@ -184,8 +183,8 @@ namespace Jaldara.Fragments
                 // showing the toast.
                 if (!SimpleCultureManager.CurrentEvent.InternalContactId.Equals(string.Empty))
                 {
-                    i.PutExtra("contact_id", SimpleCultureManager.CurrentEvent.InternalContactId);
-                    StartActivity(i);
+                    contactIntent.PutExtra("contact_id", SimpleCultureManager.CurrentEvent.InternalContactId);
+                    StartActivity(contactIntent);
                 }
                 else
                 {
@@ -196,8 +195,8 @@ namespace Jaldara.Fragments
             {
                 if (!SimpleCultureManager.CurrentEvent.ExternalContactId.Equals(string.Empty))
                 {
-                    i.PutExtra("contact_id", SimpleCultureManager.CurrentEvent.ExternalContactId);
-                    StartActivity(i);
+                    contactIntent.PutExtra("contact_id", SimpleCultureManager.CurrentEvent.ExternalContactId);
+                    StartActivity(contactIntent);
                 }
                 else
                 {

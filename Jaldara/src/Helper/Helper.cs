@@ -17,7 +17,7 @@ namespace Jaldara.Helper
         /// </summary>
         public static Boolean HigherHoneycomb()
         {
-            return ((int) Build.VERSION.SdkInt >= 11);
+            return Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb;
         }
 
         /// <summary>
