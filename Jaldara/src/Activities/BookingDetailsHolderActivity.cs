@@ -122,9 +122,7 @@ namespace Jaldara.Activities
 				Xamarin.Insights.Initialize ("YOUR_INSIGHTS_API_KEY", this, false);
 			}
 			
-			string page = "PageViewed";
-			Dictionary<string, string> dict = new Dictionary<string, string> () { { "PageName", "BookingDetailView" } };
-			Xamarin.Insights.Track (page, dict);
+			Xamarin.Insights.Track ("PageViewed", new Dictionary<string, string> () { { "PageName", "BookingDetailView" } });
 		}
 		
 		/**	

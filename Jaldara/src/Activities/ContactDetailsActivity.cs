@@ -91,9 +91,7 @@ namespace Jaldara.Activities
 				Xamarin.Insights.Initialize ("YOUR_INSIGHTS_API_KEY", this, false);
 			}
 
-			string page = "PageViewed";
-			Dictionary<string, string> dict = new Dictionary<string, string> () { { "PageName", "ContactDetailView" } };
-			Xamarin.Insights.Track (page, dict);
+			Xamarin.Insights.Track ("PageViewed", new Dictionary<string, string> () { { "PageName", "ContactDetailView" } });
 		}
 
 		/// <summary>
@@ -200,7 +198,7 @@ namespace Jaldara.Activities
 			
 			// Icons are matched to rows by position, so this order must follow the order of
 			// ToDetailListItem.
-			var items = new int[] { Resource.Drawable.ic_tag_grey600_48dp, 
+			var icons = new int[] { Resource.Drawable.ic_tag_grey600_48dp, 
 				Resource.Drawable.ic_mobile_grey600_48dp,
 				Resource.Drawable.ic_email_gray600_48dp,
 				Resource.Drawable.ic_phone_grey600_48dp,
@@ -208,14 +206,14 @@ namespace Jaldara.Activities
 				Resource.Drawable.ic_phone_grey600_48dp,
 				Resource.Drawable.ic_check_grey600_48dp };
 			
-			var itemx = Resource.Layout.detail_list_item_value_grey;
+			var rowLayout = Resource.Layout.detail_list_item_value_grey;
 			if (!Jaldara.Helper.Helper.HigherHoneycomb ()) {
-				itemx = Resource.Layout.detail_list_item_value_grey_old;
+				rowLayout = Resource.Layout.detail_list_item_value_grey_old;
 			}
 			
-			DetailViewListAdapter v = new DetailViewListAdapter (this, SimpleCultureManager.CurrentContact.ToDetailListItem (), items, itemx);
+			DetailViewListAdapter adapter = new DetailViewListAdapter (this, SimpleCultureManager.CurrentContact.ToDetailListItem (), icons, rowLayout);
 			
-			listView.Adapter = v;
+			listView.Adapter = adapter;
 			listView.ItemClick += ContactListViewOnItemClick;
 		}
 		

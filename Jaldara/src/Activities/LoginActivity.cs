@@ -127,11 +127,11 @@ namespace Jaldara.Activities
         /// Two steps: a successful login still needs InitDataset to succeed before the main screen
         /// opens; a failure at either step shows the same toast.
         /// </summary>
-        private void OnLoginFinished(object o, LogicEventArgs args)
+        private void OnLoginFinished(object sender, LogicEventArgs args)
         {
             if (args.Success)
             {
-                 LogicCore.Instance.InitDataset(LoginCallback);
+                 LogicCore.Instance.InitDataset(OnDatasetLoaded);
             }
             else
             {
@@ -139,7 +139,7 @@ namespace Jaldara.Activities
             }
         }
 
-        private void LoginCallback(object sender, LogicEventArgs logicEventArgs)
+        private void OnDatasetLoaded(object sender, LogicEventArgs logicEventArgs)
         {
             if (logicEventArgs.Success)
             {

@@ -31,7 +31,7 @@ namespace Jaldara.Activities
     [Activity(Label = "JaldaRa", ScreenOrientation = ScreenOrientation.Portrait)]
     public class MainFragmentHolderActivity : FragmentActivity
     {
-        private MainPagerAdapter _mPagerAdapter;
+        private MainPagerAdapter _pagerAdapter;
         private List<Android.Support.V4.App.Fragment> _fragments;
         public CalendarFragment calendarFragment;
         private ViewPager _pager;
@@ -120,13 +120,13 @@ namespace Jaldara.Activities
         #region InitialisePagingAdapter
         private void InitialisePagingAdapter()
         {
-            _mPagerAdapter = new MainPagerAdapter(
+            _pagerAdapter = new MainPagerAdapter(
                 SupportFragmentManager,
                 _fragments,
                 new List<JavaString>() { new JavaString(GalreRa.l12n.Strings.Get("calendar_title")), new JavaString(GalreRa.l12n.Strings.Get("contactlist_title")) }
             );
 
-            _pager.Adapter = _mPagerAdapter;
+            _pager.Adapter = _pagerAdapter;
         }
 
 

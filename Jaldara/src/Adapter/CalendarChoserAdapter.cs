@@ -51,8 +51,8 @@ namespace Jaldara.Adapter
             view = _context.LayoutInflater.Inflate(Resource.Layout.CalendarChoserListRow, parent, false);
             var c = _calendars.ElementAt(position);
 
-            var tv_contact_name = view.FindViewById<TextView>(Resource.Id.tx_calendarChoser);
-            tv_contact_name.Text = c.Name;
+            var tv_calendar_name = view.FindViewById<TextView>(Resource.Id.tx_calendarChoser);
+            tv_calendar_name.Text = c.Name;
             
             view.SetBackgroundResource(Resource.Drawable.list_item_background);
             return view;

@@ -24,19 +24,19 @@ namespace Jaldara.Helper
         /// Returns the translation JSON from the assets. A language of "en" reads English.txt;
         /// every other language falls back to German.txt. The chosen file must exist as an asset.
         /// </summary>
-        public static string GetTranslationDataAsJsonString(Context activity)
+        public static string GetTranslationDataAsJsonString(Context context)
         {
             string jsonString;
             var filename = "German.txt";
 
-            switch (activity.Resources.Configuration.Locale.Language)
+            switch (context.Resources.Configuration.Locale.Language)
             {
                 case "en":
                     filename = "English.txt";
                     break;
             }
 
-            using (StreamReader streamReader = new StreamReader(activity.Assets.Open(filename)))
+            using (StreamReader streamReader = new StreamReader(context.Assets.Open(filename)))
             {
                 jsonString = streamReader.ReadToEnd();
             }

@@ -11,9 +11,9 @@ namespace JaldaRa.Listener
     {
         private ActionBar actionBar;
 
-        public MyPageChangeListener(ActionBar a)
+        public MyPageChangeListener(ActionBar actionBar)
         {
-            actionBar = a;
+            this.actionBar = actionBar;
         }
 
         public override void OnPageSelected(int position)

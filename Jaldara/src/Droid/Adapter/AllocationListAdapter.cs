@@ -127,13 +127,13 @@ namespace Jaldara.Droid.Adapter
 		/// Returns true if a row before this position has the same localized name; the names are
 		/// recorded from those rows, as the list is ordered by type.
 		/// </summary>
-		private bool SectionExists (String p, int position)
+		private bool SectionExists (String resourceType, int position)
 		{
 			liSections = allocations.Take (position).Select (a => GalreRa.l12n.Strings.Get (a.ResourceType.ToLower ())).ToList ();
-			if (liSections.Contains (GalreRa.l12n.Strings.Get (p.ToLower ()))) {
+			if (liSections.Contains (GalreRa.l12n.Strings.Get (resourceType.ToLower ()))) {
 				return true;
 			} else {
-				liSections.Add (GalreRa.l12n.Strings.Get (p.ToLower ()));
+				liSections.Add (GalreRa.l12n.Strings.Get (resourceType.ToLower ()));
 				return false;
 			}
 		}

@@ -206,10 +206,10 @@ namespace Jaldara.Droid.Fragments
         {
             // The calendar tab shows the search and add actions. ContactListFragment hides them
             // again.
-            IMenuItem item = menu.FindItem(Resource.Id.actionbar_open_search);
-            IMenuItem item2 = menu.FindItem(Resource.Id.actionbar_open_add);
-            item.SetVisible(true);
-            item2.SetVisible(true);
+            IMenuItem searchItem = menu.FindItem(Resource.Id.actionbar_open_search);
+            IMenuItem addItem = menu.FindItem(Resource.Id.actionbar_open_add);
+            searchItem.SetVisible(true);
+            addItem.SetVisible(true);
             base.OnPrepareOptionsMenu(menu);
         }
     }

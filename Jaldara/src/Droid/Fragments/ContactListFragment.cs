@@ -59,7 +59,7 @@ namespace Jaldara.Droid.Fragments
             _contactAdapter = new ContactListAdapter(new List<Contact>(), Resource.Layout.person_list_prospector,
                 Activity);
             _listView.Adapter = _contactAdapter;
-            _listView.ItemClick += LOnItemClick;
+            _listView.ItemClick += ListViewOnItemClick;
             // Only the API key is restored. The list stays empty after recreation until the next
             // search.
             if (savedInstanceState != null)
@@ -147,7 +147,7 @@ namespace Jaldara.Droid.Fragments
         /// The tapped contact becomes SimpleCultureManager.CurrentContact, and its id is also
         /// passed to the detail screen.
         /// </summary>
-        private void LOnItemClick(object sender, AdapterView.ItemClickEventArgs itemClickEventArgs)
+        private void ListViewOnItemClick(object sender, AdapterView.ItemClickEventArgs itemClickEventArgs)
         {
             SimpleCultureManager.CurrentContact = _contactAdapter.GetItem(itemClickEventArgs.Position);
 
@@ -166,10 +166,10 @@ namespace Jaldara.Droid.Fragments
         /// </summary>
         public override void OnPrepareOptionsMenu(IMenu menu)
         {
-            IMenuItem item = menu.FindItem(Resource.Id.actionbar_open_search);
-            IMenuItem item2 = menu.FindItem(Resource.Id.actionbar_open_add);
-            item.SetVisible(false);
-            item2.SetVisible(false);
+            IMenuItem searchItem = menu.FindItem(Resource.Id.actionbar_open_search);
+            IMenuItem addItem = menu.FindItem(Resource.Id.actionbar_open_add);
+            searchItem.SetVisible(false);
+            addItem.SetVisible(false);
             base.OnPrepareOptionsMenu(menu);
         }
     }
